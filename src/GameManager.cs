@@ -66,7 +66,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 			int key = 0;
 			if(int.TryParse(value , out key))
 			{
-				text = LocManager.GetInstance ().LoadText ((Spt_Loc_Common)key);
+				text = LocManager.GetInstance ().GetString ((Spt_Loc_Common)key);
 			}else{
 				text = value;
 			}
@@ -80,26 +80,26 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 		switch (type) {
 		case enMsgBox_Type.enType_Box:
 			if (mt.bas ().CompareTo (mt.zr ()) == 0) {
-				mt.baq (mt.zr ());
+				GameCommon.HideUI (mt.zr ());
 			}	
 			break;
 		case enMsgBox_Type.enType_Tip:
 			if (mt.bas ().CompareTo (mt.zv ()) == 0) {
-				mt.baq (mt.zv ());
+				GameCommon.HideUI (mt.zv ());
 			}	
 			break;
 		default:
 			break;
 		}
 
-		string title = LocManager.GetInstance ().LoadText (Spt_Loc_Common.KEY_NOTICE_TITLE);
+		string title = LocManager.GetInstance ().GetString (Spt_Loc_Common.KEY_NOTICE_TITLE);
 		string content = string.Empty;
 		// "0" means no text, so content stays empty. Any other integer string is read as a
 		// Spt_Loc_Common key, and non-numeric text is shown as given.
 		if (message != "0") {
 			int key = 0;
 			if (int.TryParse (message, out key)) {
-				content = LocManager.GetInstance ().LoadText ((Spt_Loc_Common)key);
+				content = LocManager.GetInstance ().GetString ((Spt_Loc_Common)key);
 			} else {
 				content = message;
 			}
@@ -124,14 +124,14 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	static void ShowMessageBox (string title , string content)
 	{
-		mt.baq (mt.zr ());
-		GameObject page = mt.bav (mt.zr ());
+		GameCommon.HideUI (mt.zr ());
+		GameObject page = GameCommon.OpenUI (mt.zr (), false);
 		if (page != null) {
 			UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage> ();
 			if (messageBox != null) {
 				// The OK callback is the only place the box is closed.
 				messageBox.Show (UIMessageBoxPage.Show_Type.MB_OK, title, content , (result) => {
-					mt.baq (mt.zr ());
+					GameCommon.HideUI (mt.zr ());
 				});
 			}
 		}
@@ -139,7 +139,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	static void ShowTips (string content)
 	{
-		GameObject page = mt.bav (mt.zv ());
+		GameObject page = GameCommon.OpenUI (mt.zv (), false);
 		if (page != null) {
 			UITipsPage tips = page.GetComponent<UITipsPage> ();
 			if (tips != null) {
@@ -220,7 +220,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
     internal bool IsInOBBList(string a)
     {
-        string[] g_OBBList = bfw();
+        string[] g_OBBList = G_OBBNameList;
 
         bool b = false;
         if (g_OBBList != null)

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Names of the common pages, and the head sprites.
+/// </summary>
+public static class mt
+{
+    /// <summary>The page on top, or an empty string when no page is open.</summary>
+    public static string bas()
+    {
+        return GameCommon.TopPageName;
+    }
+
+    /// <summary>The common message box page.</summary>
+    public static string zr()
+    {
+        return "UIMessageBoxPage";
+    }
+
+    /// <summary>The common tips page.</summary>
+    public static string zv()
+    {
+        return "UITipsPage";
+    }
+
+    /// <summary>The head sprite of an icon id.</summary>
+    public static Sprite bax(int iconId)
+    {
+        return Resources.Load<Sprite>("Head/" + iconId);
+    }
+}
