@@ -447,7 +447,7 @@ public class UIGame6Root : MonoBehaviour
         if (!recv.result)
         {
             GameCommon.HideUI(GameCommon.S_WAITPAGE);
-            GameManager.CommonMessageTips(recv.reason, GameManager.MessageTipType.enType_Tip, string.Empty);
+            GameManager.ShowMessage(recv.reason, GameManager.enMsgBox_Type.enType_Tip, string.Empty);
         }
         else
         {
@@ -466,7 +466,7 @@ public class UIGame6Root : MonoBehaviour
                     StateManager.SwitchState("CStateHome", false);
                     // The reason is cleared first, then set again from the server's reason code.
                     LMMonoSingleton<LobbyManager>.GetInstance().SetBackReason(string.Empty);
-                    LMMonoSingleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetBackReasonString(recv.reason));
+                    LMMonoSingleton<LobbyManager>.GetInstance().SetBackReason(GameManager.GetLocText(recv.reason));
                     Debug.LogError("backReason444:" + LMMonoSingleton<LobbyManager>.GetInstance().GetBackReason() + ":");
                     if (LoginManager.IsVerticalMode)
                     {
