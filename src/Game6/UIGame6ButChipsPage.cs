@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.SceneManagement;
 
 namespace Game6
 {
@@ -46,7 +45,7 @@ namespace Game6
             oneCashCoin = oneCoinCash;
 
             // Any type other than CoinIn or CoinOut becomes Default. It gets the coin-in title and
-            // cash label, but chip steps use the non-coin-in branch and confirm sends a sell
+            // cash label, but chip steps use the non-coin-in branch and confirm sends a coin-in
             // request.
             if(type == (int)ENCurType.CoinIn)
             {
@@ -63,19 +62,19 @@ namespace Game6
 
             if(enCurType == ENCurType.CoinOut)
             {
-                mTitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
-                countText = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_BUYCHIPS_COIN);
+                mTitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COINOUT);
+                countText = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME6_BUYCHIPS_COIN);
             }
             else
             {
-                mTitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COININ);
-                countText = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_BUYCHIPS_CASH);
+                mTitleText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COININ);
+                countText = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME6_BUYCHIPS_CASH);
             }
 
             SetCashText(allCash);
             mBuyCountText.text = string.Empty + 0;
             // With coinCount 100 this shows the coin label followed by " = 100: 1".
-            mRatioText.text = LMMonoSingleton<LocManager>.GetInstance().GetText(LocKeys.KEY_GAME6_BUYCHIPS_COIN) + " = " + coinCount + ": 1";
+            mRatioText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(LocKeys.KEY_GAME6_BUYCHIPS_COIN) + " = " + coinCount + ": 1";
 
             // Every open starts from a zero amount and the full balance. AllValue keeps that
             // balance for the reset in HandleAddChipsEvent.
@@ -164,7 +163,7 @@ namespace Game6
         {
             // The label prefix is whichever label OpenBuyChipPage chose for the mode, so the shown
             // balance always carries that label.
-            mCashText.text = countText + Utils.FormatCashOrScore(a);
+            mCashText.text = countText + StringUtility.GetNumberString(a);
         }
 
         private void HandleConfirmEvent()
@@ -172,15 +171,15 @@ namespace Game6
             // A zero amount sends nothing and leaves the dialog open.
             if (mCurChips != 0)
             {
-                // Coin-out sends a buy request and every other mode sends a sell request. The
+                // Coin-out sends the coin-out request and every other mode the coin-in request. The
                 // count is the amount divided by oneCashCoin, truncated.
                 if (enCurType == ENCurType.CoinOut)
                 {
-                    UIGame6Root.GetInstance().BuyCoinReq(mCurChips / oneCashCoin);
+                    UIGame6Root.GetInstance().CallOut(mCurChips / oneCashCoin);
                 }
                 else
                 {
-                    UIGame6Root.GetInstance().SellCoinReq(mCurChips / oneCashCoin);
+                    UIGame6Root.GetInstance().CallIn(mCurChips / oneCashCoin);
                 }
 
                 // The dialog closes only after the request has been sent.
@@ -248,7 +247,7 @@ namespace Game6
         {
             // The panel is destroyed first and the close sound plays afterwards. All close paths
             // go through here: the close button, the mask and a successful confirm.
-            UIPanelManager.DestroyPanel(UIGame6Config.S_GAME6_CHIPSPAGE);
+            GameCommon.HideUI(UIGame6Config.S_GAME6_CHIPSPAGE);
             LMMonoSingleton<SoundManager>.GetInstance().PlayEffect(LMMonoSingleton<LocManager>.GetInstance().GetAudioClip(AudioKeys.SevenPoker_CLOSE));
         }
         #endregion

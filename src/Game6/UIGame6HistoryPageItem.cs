@@ -46,10 +46,10 @@ namespace Game6
         private void SetInfo()
         {
             mPlayerText.text = "我dsankdjlsndjksahcxznnfosia";
-            mTypeText.text = LocManager.GetInstance().GetTextByKey(Loc.KEY_GAME6_HISTORYPAGE_TIPE) + LocManager.GetInstance().GetTextByKey(Loc.KEY_GAME6_HISTORY_4Kf);
-            mBetText.text = LocManager.GetInstance().GetTextByKey(Loc.KEY_GAME6_HISTORYPAGE_BET) + UIFunction.SetFormatNumForReadability(20181123);
-            mScoreText.text = LocManager.GetInstance().GetTextByKey(Loc.KEY_GAME6_HISTORYPAGE_SCORE) + UIFunction.SetFormatNumForReadability(2200);
-            mDateText.text = LocManager.GetInstance().GetTextByKey(Loc.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
+            mTypeText.text = LocManager.GetInstance().GetString(Loc.KEY_GAME6_HISTORYPAGE_TIPE) + LocManager.GetInstance().GetString(Loc.KEY_GAME6_HISTORY_4Kf);
+            mBetText.text = LocManager.GetInstance().GetString(Loc.KEY_GAME6_HISTORYPAGE_BET) + StringUtility.GetNumberString(20181123);
+            mScoreText.text = LocManager.GetInstance().GetString(Loc.KEY_GAME6_HISTORYPAGE_SCORE) + StringUtility.GetNumberString(2200);
+            mDateText.text = LocManager.GetInstance().GetString(Loc.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28";
             // This must run after the text is set, because preferredWidth is measured from the
             // current text. Only the width changes; the height is kept.
             mPlayerText.GetComponent<RectTransform>().sizeDelta = new Vector2(mPlayerText.preferredWidth, mPlayerText.GetComponent<RectTransform>().sizeDelta.y);
@@ -58,7 +58,7 @@ namespace Game6
         public void SetHistoryItem(UIGame6HistoryPage.HistoryItem _HistoryItem)
         {
             // This replaces any previous list on every call. When Card is null, the list stays
-            // empty and the texts are left unchanged.
+            // empty and the card images and texts are left unchanged.
             mCardList = new List<int>();
             if (_HistoryItem.Card != null)
             {
@@ -66,6 +66,7 @@ namespace Game6
                 {
                     mCardList.Add(_HistoryItem.Card[i]);
                 }
+                SetCard(mCardList);
                 SetInfo();
             }
         }
