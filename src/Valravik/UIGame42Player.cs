@@ -202,11 +202,11 @@ namespace Valravik
 
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwy(false);
+                m_UIScpH.ShowSitdown(false);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwy(false);
+                m_UIScpV.ShowSitdown(false);
             }
         }
 
@@ -219,11 +219,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwk(jetton, animate);
+                m_UIScpH.AnimateChips(jetton, animate);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwk(jetton, animate);
+                m_UIScpV.AnimateChips(jetton, animate);
             }
             // The views are updated before the stored total changes.
             _data.totalJetton = jetton;
@@ -292,28 +292,28 @@ namespace Valravik
                     _curTime = x;
                     if (m_UIScpH != null)
                     {
-                        m_UIScpH.gxb(_curTime, _count);
+                        m_UIScpH.SetCountdown(_curTime, _count);
                     }
                     if (m_UIScpV != null)
                     {
-                        m_UIScpV.gxb(_curTime, _count);
+                        m_UIScpV.SetCountdown(_curTime, _count);
                     }
                     // The flag keeps the warning sound to one play per countdown. Without it, the
                     // sound would restart on every update below 3 seconds.
                     if ((_curTime <= 3) && (!_isPlayedSound))
                     {
                         _isPlayedSound = true;
-                        LMMonoSingleton<SoundManager>.GetInstance().cbo((LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.PLAYER_LAST5S)));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound((LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.PLAYER_LAST5S)));
                     }
                 }, 0, _curTime).SetEase(Ease.Linear).OnComplete(() =>
                 {
                     if (m_UIScpH != null)
                     {
-                        m_UIScpH.gxb(0, 0);
+                        m_UIScpH.SetCountdown(0, 0);
                     }
                     if (m_UIScpV != null)
                     {
-                        m_UIScpV.gxb(0, 0);
+                        m_UIScpV.SetCountdown(0, 0);
                     }
                     if (m_CardScpH != null)
                     {
@@ -326,9 +326,9 @@ namespace Valravik
                         m_CardScpV.gvs();
                     }
 
-                    // The same sound key is used with cbo above and cbp here, so the sound started
+                    // The same sound key is used with PlaySound above and StopSound here, so the sound started
                     // in the update callback is paired with this call when time runs out.
-                    LMMonoSingleton<SoundManager>.GetInstance().cbp((LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.PLAYER_LAST5S)));
+                    LMMonoSingleton<SoundManager>.GetInstance().StopSound((LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.PLAYER_LAST5S)));
                 });
         }
 
@@ -604,11 +604,11 @@ namespace Valravik
             _isRobot = isRobot;
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwu(isRobot, _isMySeat);
+                m_UIScpH.ShowRobot(isRobot, _isMySeat);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwu(isRobot, _isMySeat);
+                m_UIScpV.ShowRobot(isRobot, _isMySeat);
             }
         }
 
@@ -616,11 +616,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwv(show);
+                m_UIScpH.ShowPass(show);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwv(show);
+                m_UIScpV.ShowPass(show);
             }
         }
 
@@ -638,11 +638,11 @@ namespace Valravik
             _isD = isDealer;
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwt(isDealer);
+                m_UIScpH.ShowDRoot(isDealer);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwt(isDealer);
+                m_UIScpV.ShowDRoot(isDealer);
             }
         }
 
@@ -696,11 +696,11 @@ namespace Valravik
             _data.willLobby = willLobby;
             if (m_UIScpH != null)
             {
-                m_UIScpH.gww(willLobby);
+                m_UIScpH.ShowWillLobby(willLobby);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gww(willLobby);
+                m_UIScpV.ShowWillLobby(willLobby);
             }
         }
 
@@ -714,11 +714,11 @@ namespace Valravik
             _data.willStandUp = willStandUp;
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwx(willStandUp);
+                m_UIScpH.ShowWillStandup(willStandUp);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwx(willStandUp);
+                m_UIScpV.ShowWillStandup(willStandUp);
             }
         }
 
@@ -779,11 +779,11 @@ namespace Valravik
             _data.willStandUp = willStandUp;
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwx(willStandUp);
+                m_UIScpH.ShowWillStandup(willStandUp);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwx(willStandUp);
+                m_UIScpV.ShowWillStandup(willStandUp);
             }
         }
 
@@ -800,38 +800,38 @@ namespace Valravik
 
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwy(_data.bIsSet);
-                m_UIScpH.gwz(_isMySeat);
+                m_UIScpH.ShowSitdown(_data.bIsSet);
+                m_UIScpH.ApplyMySeatLayout(_isMySeat);
 
                 // 玩家信息
                 if (_data.bIsSet)
                 {
-                    m_UIScpH.gwh(_data.playerNickName);
-                    m_UIScpH.gwj(_data.totalJetton);
+                    m_UIScpH.SetNickname(_data.playerNickName);
+                    m_UIScpH.SetChips(_data.totalJetton);
                     //头像
-                    m_UIScpH.gxa(!_data.isPlaying && _isMySeat);
+                    m_UIScpH.ShowWait(!_data.isPlaying && _isMySeat);
                     // A seat that is not playing is drawn with a gray avatar tint.
-                    m_UIScpH.gwr(mt.bax(_headIcon), _data.isPlaying ? Color.white : Color.gray);
+                    m_UIScpH.SetHead(mt.bax(_headIcon), _data.isPlaying ? Color.white : Color.gray);
 
                 }
-                m_UIScpH.gxb(0, 0);
+                m_UIScpH.SetCountdown(0, 0);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwy(_data.bIsSet);
-                m_UIScpV.gwz(_isMySeat);
+                m_UIScpV.ShowSitdown(_data.bIsSet);
+                m_UIScpV.ApplyMySeatLayout(_isMySeat);
 
                 // 玩家信息
                 if (_data.bIsSet)
                 {
-                    m_UIScpV.gwh(_data.playerNickName);
-                    m_UIScpV.gwj(_data.totalJetton);
+                    m_UIScpV.SetNickname(_data.playerNickName);
+                    m_UIScpV.SetChips(_data.totalJetton);
                     //头像
-                    m_UIScpV.gxa(!_data.isPlaying && _isMySeat);
-                    m_UIScpV.gwr(mt.bax(_headIcon), _data.isPlaying ? Color.white : Color.gray);
+                    m_UIScpV.ShowWait(!_data.isPlaying && _isMySeat);
+                    m_UIScpV.SetHead(mt.bax(_headIcon), _data.isPlaying ? Color.white : Color.gray);
 
                 }
-                m_UIScpV.gxb(0, 0);
+                m_UIScpV.SetCountdown(0, 0);
             }
 
             // The hand is refreshed before the card count is written, so the count below is the
@@ -903,11 +903,11 @@ namespace Valravik
             }
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwf();
+                m_UIScpH.ResetAll();
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwf();
+                m_UIScpV.ResetAll();
             }
         }
 
@@ -920,11 +920,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwi(icon);
+                m_UIScpH.SetSeatNum(icon);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwi(icon);
+                m_UIScpV.SetSeatNum(icon);
             }
         }
 
@@ -966,11 +966,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwq(jetton);
+                m_UIScpH.ShowChipsWin(jetton);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwq(jetton);
+                m_UIScpV.ShowChipsWin(jetton);
             }
         }
 
@@ -983,11 +983,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gxc(true);
+                m_UIScpH.ShowWinTip(true);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gxc(true);
+                m_UIScpV.ShowWinTip(true);
             }
         }
 
@@ -1000,11 +1000,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwp();
+                m_UIScpH.StopHeadExplosion();
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwp();
+                m_UIScpV.StopHeadExplosion();
             }
         }
 
@@ -1018,7 +1018,7 @@ namespace Valravik
             Transform[] _targets = new Transform[2];
             if (m_UIScpH != null)
             {
-                _targets[0] = m_UIScpH.gwg();
+                _targets[0] = m_UIScpH.GetTransform();
             }
             else
             {
@@ -1026,7 +1026,7 @@ namespace Valravik
             }
             if (m_UIScpV != null)
             {
-                _targets[1] = m_UIScpV.gwg();
+                _targets[1] = m_UIScpV.GetTransform();
             }
             else
             {
@@ -1057,11 +1057,11 @@ namespace Valravik
 
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwy(false);
+                m_UIScpH.ShowSitdown(false);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwy(false);
+                m_UIScpV.ShowSitdown(false);
             }
         }
 
@@ -1125,25 +1125,25 @@ namespace Valravik
 
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwt(_isD);
-                m_UIScpH.gws(Color.white);
-                m_UIScpH.gwu(_isRobot, _isMySeat);
-                m_UIScpH.gwv(false);
-                m_UIScpH.gxc(false);
-                m_UIScpH.gww(_data.willLobby);
-                m_UIScpH.gwx(_data.willStandUp);
-                m_UIScpH.gwn();
+                m_UIScpH.ShowDRoot(_isD);
+                m_UIScpH.SetHeadColor(Color.white);
+                m_UIScpH.ShowRobot(_isRobot, _isMySeat);
+                m_UIScpH.ShowPass(false);
+                m_UIScpH.ShowWinTip(false);
+                m_UIScpH.ShowWillLobby(_data.willLobby);
+                m_UIScpH.ShowWillStandup(_data.willStandUp);
+                m_UIScpH.HideFlyChips();
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwt(_isD);
-                m_UIScpV.gws(Color.white);
-                m_UIScpV.gwu(_isRobot, _isMySeat);
-                m_UIScpV.gwv(false);
-                m_UIScpV.gxc(false);
-                m_UIScpV.gww(_data.willLobby);
-                m_UIScpV.gwx(_data.willStandUp);
-                m_UIScpV.gwn();
+                m_UIScpV.ShowDRoot(_isD);
+                m_UIScpV.SetHeadColor(Color.white);
+                m_UIScpV.ShowRobot(_isRobot, _isMySeat);
+                m_UIScpV.ShowPass(false);
+                m_UIScpV.ShowWinTip(false);
+                m_UIScpV.ShowWillLobby(_data.willLobby);
+                m_UIScpV.ShowWillStandup(_data.willStandUp);
+                m_UIScpV.HideFlyChips();
             }
             // Faces are cleared to backs on every reset. RefreshSeat then shows the own hand again
             // through RefreshHand.
@@ -1282,9 +1282,9 @@ namespace Valravik
 
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwm();
+                m_UIScpH.StartFlyChips();
                 // 飞筹码
-                Image[] _imgs = m_UIScpH.gwl();
+                Image[] _imgs = m_UIScpH.GetFlyChips();
                 for (int i = 0; i < _imgs.Length; i++)
                 {
                     // Chips are snapped back to their anchor before every flight, so repeated
@@ -1297,8 +1297,8 @@ namespace Valravik
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwm();
-                Image[] _imgs = m_UIScpV.gwl();
+                m_UIScpV.StartFlyChips();
+                Image[] _imgs = m_UIScpV.GetFlyChips();
                 for (int i = 0; i < _imgs.Length; i++)
                 {
                     _imgs[i].rectTransform.anchoredPosition = Vector3.zero;
@@ -1322,11 +1322,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwn();
+                m_UIScpH.HideFlyChips();
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwn();
+                m_UIScpV.HideFlyChips();
             }
             _flychipsSeq = null;
         }
@@ -1482,19 +1482,19 @@ namespace Valravik
             // Only the orientation passed in shows the ready mark. The other orientation is left
             // as it is.
             if (m_UIScpH != null && at == UIWhirlScp.a.Horizontal)
-                m_UIScpH.gwo();
+                m_UIScpH.PlayHeadExplosion();
 
             if (m_UIScpV != null && at == UIWhirlScp.a.Vertical)
-                m_UIScpV.gwo();
+                m_UIScpV.PlayHeadExplosion();
         }
 
         internal void ShowReady(UIWhirlScp.a at)
         {
             if (m_UIScpH != null && at == UIWhirlScp.a.Horizontal)
-                m_UIScpH.gwo();
+                m_UIScpH.PlayHeadExplosion();
 
             if (m_UIScpV != null && at == UIWhirlScp.a.Vertical)
-                m_UIScpV.gwo();
+                m_UIScpV.PlayHeadExplosion();
         }
         #endregion
 
@@ -1558,11 +1558,11 @@ namespace Valravik
         {
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwi(icon);
+                m_UIScpH.SetSeatNum(icon);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwi(icon);
+                m_UIScpV.SetSeatNum(icon);
             }
         }
 
@@ -1574,11 +1574,11 @@ namespace Valravik
             _isRobot = isRobot;
             if (m_UIScpH != null)
             {
-                m_UIScpH.gwu(isRobot, _isMySeat);
+                m_UIScpH.ShowRobot(isRobot, _isMySeat);
             }
             if (m_UIScpV != null)
             {
-                m_UIScpV.gwu(isRobot, _isMySeat);
+                m_UIScpV.ShowRobot(isRobot, _isMySeat);
             }
         }
 

@@ -81,7 +81,7 @@ namespace Valravik {
 		}
 		private void HandleNoSeatBtnClick ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().cbo(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
 			if (onNoSeatBtnClick != null) {
 				onNoSeatBtnClick.Invoke ();
 				}
@@ -339,7 +339,7 @@ namespace Valravik {
 				UnityEngine.Color shownCol;
 				UnityEngine.Color hiddenCol;
 				// Zero counts as a win, so it gets a "+" and the win colour.
-				text = ( (( (win >= 0L) ? ("+") : (string.Empty) )) + (mv.bdq (win)) );
+				text = ( (( (win >= 0L) ? ("+") : (string.Empty) )) + (StringUtility.GetNumberString (win)) );
 				baseCol = ( (win >= 0L) ? (_winTextWinCol) : (_winTextLoseCol) );
 				shownCol = baseCol;
 				shownCol.a = 1f;
@@ -441,7 +441,7 @@ namespace Valravik {
 		}
 		private void OnHeadBtnClicked ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().cbo(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
 			if (onHeadBtnClick != null) {
 				onHeadBtnClick.Invoke ();
 				}
@@ -460,7 +460,7 @@ namespace Valravik {
 		}
 		private void HandleHeadBtnClick ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().cbo(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
 			if (onHeadBtnClick != null) {
 				onHeadBtnClick.Invoke ();
 				}
@@ -473,7 +473,7 @@ namespace Valravik {
 		}
 		private void OnNoSeatBtnClicked ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().cbo(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
 			if (onNoSeatBtnClick != null) {
 				onNoSeatBtnClick.Invoke ();
 				}
@@ -507,7 +507,7 @@ namespace Valravik {
 				UnityEngine.Color shownCol;
 				UnityEngine.Color hiddenCol;
 				// Zero counts as a win, so it gets a "+" and the win colour.
-				text = ( (( (win >= 0L) ? ("+") : (string.Empty) )) + (mv.bdq (win)) );
+				text = ( (( (win >= 0L) ? ("+") : (string.Empty) )) + (StringUtility.GetNumberString (win)) );
 				baseCol = ( (win >= 0L) ? (_winTextWinCol) : (_winTextLoseCol) );
 				shownCol = baseCol;
 				shownCol.a = 1f;

@@ -1,0 +1,14 @@
+namespace Valravik
+{
+    /// <summary>
+    /// The table's two screen layouts.
+    /// </summary>
+    internal static class UIWhirlScp
+    {
+        internal enum a
+        {
+            Horizontal,
+            Vertical,
+        }
+    }
+}
