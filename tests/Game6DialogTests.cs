@@ -1,0 +1,219 @@
+using System.Collections.Generic;
+using System.Linq;
+using Game6;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class Game6DialogTests
+{
+    const string Chips = "UIRoot/UIGame6ButChipsPage";
+    const string Row = "UIRoot/UIGame6HistoryPageItem";
+    const string Ful = "UIRoot/UIGame6EditFULPage";
+    // A stopped table whose seat is the login's account, FUL 12.
+    const string Room = """{"gameid":"game6","roomid":"r1","isReconnect":false,"roomInfo":{"fixRoomPrivate":"{\"blind\":10,\"coinToCash\":100,\"gameStatus\":{\"nowPlayer\":{\"playerid\":\"u1\",\"fullSet\":12},\"mWinGet\":[],\"murniWinGet\":[]}}"}}""";
+
+    static Host Start(bool enter)
+    {
+        var host = new Host();
+        host.Start();
+        if (enter)
+        {
+            host.Execute("recv 1 0 {\"id\":\"u1\",\"coin\":5000}");
+            Assert.DoesNotContain("error", host.Execute("recv 2 0 " + Room));
+        }
+        return host;
+    }
+
+    static string L(System.Enum key) => LMMonoSingleton<LocManager>.GetInstance().GetString(key);
+
+    // The text of the object at path itself.
+    static string Text(Host host, string path)
+    {
+        var prefix = path + " text: ";
+        return host.Execute("show " + path).Split('\n').First(l => l.StartsWith(prefix)).Substring(prefix.Length);
+    }
+
+    static string Pages(Host host) => host.Execute("show").Split('\n').Last();
+
+    // Clicks the button m<name>Button of a page.
+    static string Click(Host host, string page, string name) => host.Execute($"click {page}/m{name}Button");
+
+    // The one message an output sent: its sub-command and its data as T.
+    static (int, T) Sent<T>(string output)
+    {
+        var msg = JsonUtility.FromJson<NetMessage>(output.Split('\n').Single(l => l.StartsWith("send: ")).Substring(6));
+        return (msg.subCmd, JsonUtility.FromJson<T>(msg.data));
+    }
+
+    static Host OpenChips(int coins, int cashPerCoin, long cash, int type)
+    {
+        var host = Start(true);
+        host.Execute("open UIGame6ButChipsPage");
+        host.Execute("wait 0.02");
+        host.Execute($"call {Chips} OpenBuyChipPage {coins} {cashPerCoin} {cash} {type}");
+        return host;
+    }
+
+    static void AssertAmount(Host host, string count, string cash, LocKeys label)
+    {
+        Assert.Equal(count, Text(host, Chips + "/mBuyCountText"));
+        Assert.Equal(L(label) + cash, Text(host, Chips + "/mCashText"));
+    }
+
+    [Fact]
+    public void BuyChipsDialogStepsAndSendsCoinIn()
+    {
+        var host = OpenChips(100, 1, 5000, 1);
+        const LocKeys cash = LocKeys.KEY_GAME6_BUYCHIPS_CASH;
+        Assert.Equal(L(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COININ), Text(host, Chips + "/mTitleText"));
+        Assert.Equal(L(LocKeys.KEY_GAME6_BUYCHIPS_COIN) + " = 100: 1", Text(host, Chips + "/mRatioText"));
+        AssertAmount(host, "0", "5,000", cash);
+        Click(host, Chips, "AddTen");
+        Click(host, Chips, "ReduceOne");
+        AssertAmount(host, "9", "4,100", cash);
+        Click(host, Chips, "AddOne");
+        Click(host, Chips, "ReduceTen");
+        AssertAmount(host, "0", "5,000", cash);
+        // A step below zero resets the amount and the balance.
+        Click(host, Chips, "AddOne");
+        Click(host, Chips, "ReduceTen");
+        AssertAmount(host, "0", "5,000", cash);
+        // Confirm on zero sends nothing and keeps the dialog.
+        Assert.DoesNotContain("send:", Click(host, Chips, "Confirm"));
+        Assert.Contains("UIGame6ButChipsPage", Pages(host));
+        Click(host, Chips, "AddOne");
+        var (subCmd, data) = Sent<Poker7Proto.CS_SUBS_CALL_IN>(Click(host, Chips, "Confirm"));
+        Assert.Equal((1, 1), (subCmd, data.callCoinCount));
+        Assert.DoesNotContain("UIGame6ButChipsPage", Pages(host));
+    }
+
+    // Outside coin-in a step moves the amount by the ratio; only coin-out sends coin-out.
+    [Theory]
+    [InlineData(2, LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COINOUT, LocKeys.KEY_GAME6_BUYCHIPS_COIN, 2)]
+    [InlineData(0, LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COININ, LocKeys.KEY_GAME6_BUYCHIPS_CASH, 1)]
+    public void BuyChipsModesPickTitleLabelAndRequest(int type, LocKeys title, LocKeys label, int sub)
+    {
+        var host = OpenChips(100, 1, 5000, type);
+        Assert.Equal(L(title), Text(host, Chips + "/mTitleText"));
+        Click(host, Chips, "AddOne");
+        AssertAmount(host, "100", "4,900", label);
+        var (subCmd, data) = Sent<Poker7Proto.CS_SUBS_CALL_IN>(Click(host, Chips, "Confirm"));
+        Assert.Equal((sub, 100), (subCmd, data.callCoinCount));
+    }
+
+    // With ratio 1 and a balance exactly one over a step, a step takes all whole steps at once.
+    [Theory]
+    [InlineData(1, "2", "1")]
+    [InlineData(2, "21", "0")]
+    public void BuyChipsStepTakesAllWholeSteps(int type, string count, string cash)
+    {
+        var host = OpenChips(1, 10, 21, type);
+        Click(host, Chips, "AddOne");
+        Assert.Equal(count, Text(host, Chips + "/mBuyCountText"));
+        Assert.EndsWith(cash, Text(host, Chips + "/mCashText"));
+    }
+
+    [Theory]
+    [InlineData("Close")]
+    [InlineData("Mask")]
+    public void BuyChipsCloseAndMaskClose(string button)
+    {
+        var host = OpenChips(100, 1, 5000, 1);
+        Click(host, Chips, "AddOne");
+        Assert.DoesNotContain("send:", Click(host, Chips, button));
+        Assert.DoesNotContain("UIGame6ButChipsPage", Pages(host));
+    }
+
+    [Fact]
+    public void HistoryRowShowsCardsAndTexts()
+    {
+        var host = Start(false);
+        host.Execute("open UIGame6HistoryPageItem");
+        // An item without cards leaves the row as it was.
+        host.Execute($"call {Row} SetHistoryItem {{}}");
+        Assert.Equal("", Text(host, Row + "/mBetText"));
+        host.Execute($"call {Row} SetHistoryItem {{\"Card\":[1,20]}}");
+        Assert.Equal(L(Loc.KEY_GAME6_HISTORYPAGE_TIPE) + L(Loc.KEY_GAME6_HISTORY_4Kf), Text(host, Row + "/mTypeText"));
+        Assert.Equal(L(Loc.KEY_GAME6_HISTORYPAGE_BET) + "20,181,123", Text(host, Row + "/mBetText"));
+        Assert.Equal(L(Loc.KEY_GAME6_HISTORYPAGE_SCORE) + "2,200", Text(host, Row + "/mScoreText"));
+        Assert.Equal(L(Loc.KEY_GAME6_HISTORYPAGE_DATE) + "8102/9/28", Text(host, Row + "/mDateText"));
+        var player = GameCommon.OpenUI("UIGame6HistoryPageItem", false).transform.Find("mPlayerText").GetComponent<Text>();
+        Assert.Equal(player.preferredWidth, player.rectTransform.sizeDelta.x);
+        var cards = host.Execute($"show {Row}/mCardImage");
+        Assert.Contains("Card0 image: Poker/1D", cards);
+        Assert.Contains("Card1 image: Poker/4H", cards);
+        Assert.DoesNotContain("Card2", cards);
+        host.Execute($"call {Row} SetHistoryItem {{\"Card\":[1,17,33,49,13,29,61]}}");
+        cards = host.Execute($"show {Row}/mCardImage");
+        Assert.Equal(7, cards.Split('\n').Count(l => l.Contains(" image: Poker/")));
+        Assert.Contains("Card6 image: Poker/13S", cards);
+    }
+
+    [Theory]
+    [InlineData(enMessageBoxType.enMessageBoxType_OK_CACNEL, "OK,Cancel")]
+    [InlineData(enMessageBoxType.enMessageBoxType_OK, "OK")]
+    public void TishiPageCallsBackWithItsButtons(enMessageBoxType type, string expected)
+    {
+        var host = Start(false);
+        const string box = "UIRoot/UIGame6TishiPage";
+        var pressed = new List<enMessageBoxButton>();
+        GameCommon.OpenUI("UIGame6TishiPage", false).GetComponent<UIGame6TishiPage>().OpenMessageBox(type, "Title", "Body", pressed.Add);
+        host.Execute("wait 0.02");
+        Assert.Equal("Title", Text(host, box + "/mTitleText"));
+        Assert.Equal("Body", Text(host, box + "/mContentText"));
+        Click(host, box, "Ok");
+        Click(host, box, "Cancel");
+        Assert.Equal(expected, string.Join(",", pressed.Select(b => b.ToString().Split('_').Last())));
+    }
+
+    [Fact]
+    public void FulPageStepsAndSends()
+    {
+        var host = Start(true);
+        host.Execute("call UIRoot/UIGame6Root OnFulButtonClick");
+        host.Execute("wait 0.02");
+        Assert.Equal("12", Text(host, Ful + "/mValueText"));
+        Click(host, Ful, "Add");
+        Click(host, Ful, "Add");
+        Assert.Equal("13", Text(host, Ful + "/mValueText"));
+        var (subCmd, data) = Sent<Poker7Proto.CS_SUBS_SET_FULL>(Click(host, Ful, "Confirm"));
+        Assert.Equal((3, 13), (subCmd, data.card));
+        host.Execute($"call {Ful} OpenEidtFULPage 1");
+        Click(host, Ful, "Reduce");
+        Assert.Equal("1", Text(host, Ful + "/mValueText"));
+        Click(host, Ful, "Close");
+        Assert.DoesNotContain("UIGame6EditFULPage", Pages(host));
+    }
+
+    [Theory]
+    [InlineData("UIBankPage", "")]
+    [InlineData("UIBankPageForVertical", " True")]
+    [InlineData("UIBankWlunixPage", "")]
+    public void BankPageShowsCoinAndRoom(string name, string extra)
+    {
+        var host = Start(true);
+        var page = "UIRoot/" + name;
+        LoginManager.IsBankRequireRule = name == "UIBankPageForVertical";
+        host.Execute("open " + name);
+        host.Execute("wait 0.02");
+        host.Execute($"call {page} OpenBankPage True False r1{extra}");
+        Assert.Equal("5,000", Text(host, page + "/mCoinText"));
+        Assert.Equal(L(Game6LocKey.KEY_GAME6_INFO_ROOM) + " r1", Text(host, page + "/mRoomText"));
+        Assert.Equal(extra == "" ? 0f : 90f, GameCommon.OpenUI(name, false).transform.localEulerAngles.z);
+        Assert.StartsWith("click ignored", Click(host, page, "Mask"));
+        Click(host, page, "Close");
+        Assert.DoesNotContain(name, Pages(host));
+    }
+
+    [Fact]
+    public void RulerPageCloses()
+    {
+        var host = Start(false);
+        host.Execute("open UIGame6RulerPage");
+        host.Execute("wait 0.02");
+        Assert.Equal("Rules", Text(host, "UIRoot/UIGame6RulerPage/mTitleText"));
+        Click(host, "UIRoot/UIGame6RulerPage", "Close");
+        Assert.DoesNotContain("UIGame6RulerPage", Pages(host));
+    }
+}
