@@ -94,17 +94,19 @@ public class Host
         switch (parts[0])
         {
             case "click":
-                var button = target.GetComponent<Button>();
-                if (button != null && button.isActiveAndEnabled && button.interactable)
+                PlayerLoop.RunFrame(() =>
                 {
-                    output.Add("clicked " + parts[1]);
-                    button.onClick.Invoke();
-                }
-                else
-                {
-                    output.Add("click ignored " + parts[1]);
-                }
-                PlayerLoop.RunFrame();
+                    var button = target.GetComponent<Button>();
+                    if (button != null && button.isActiveAndEnabled && button.interactable)
+                    {
+                        output.Add("clicked " + parts[1]);
+                        button.onClick.Invoke();
+                    }
+                    else
+                    {
+                        output.Add("click ignored " + parts[1]);
+                    }
+                });
                 break;
             case "key":
                 Input.PressKey(Enum.Parse<KeyCode>(parts[1], true));

@@ -155,7 +155,6 @@ public class Game6TableTests
         Assert.Contains("text: Busy", Run(host, "show"));
         Assert.DoesNotContain("UIWaitPage", Pages(host));
         Run(host, "key Escape");
-        Run(host, "wait 0.1");
         Run(host, "click UIRoot/UIGame6TishiPage/mOkButton");
         Run(host, "recv 3 13 {'result':true,'reason':'1','levelPlayerId':'u1','jetton':4500}");
         Assert.Equal("CStateHome", StateManager.GetCurStateName());

@@ -27,7 +27,6 @@ namespace UnityEngine
         [SerializeField]
         bool m_Loop;
         [SerializeField]
-        float m_Volume = 1f;
         bool mPlaying;
         double mStartedAt;
 
@@ -47,12 +46,6 @@ namespace UnityEngine
         {
             get { return m_Loop; }
             set { m_Loop = value; }
-        }
-
-        public float volume
-        {
-            get { return m_Volume; }
-            set { m_Volume = value; }
         }
 
         public bool isPlaying

@@ -11,11 +11,6 @@ namespace UnityEngine
             get { return PlayerLoop.FrameTime; }
         }
 
-        public static float time
-        {
-            get { return (float)PlayerLoop.Now; }
-        }
-
         public static float realtimeSinceStartup
         {
             get { return (float)PlayerLoop.Now; }

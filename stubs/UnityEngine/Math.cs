@@ -296,11 +296,6 @@ namespace UnityEngine
             get { return new Color(1f, 0f, 0f, 1f); }
         }
 
-        public static Color clear
-        {
-            get { return new Color(0f, 0f, 0f, 0f); }
-        }
-
         public static bool operator ==(Color lhs, Color rhs)
         {
             return lhs.r == rhs.r && lhs.g == rhs.g && lhs.b == rhs.b && lhs.a == rhs.a;

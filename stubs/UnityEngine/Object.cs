@@ -65,14 +65,6 @@ namespace UnityEngine
             }
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj))
-            {
-                DestroyNow(obj);
-            }
-        }
-
         internal static void DestroyNow(Object obj)
         {
             if (IsNull(obj))

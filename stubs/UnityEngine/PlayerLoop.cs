@@ -23,8 +23,9 @@ namespace UnityEngine
             get { return sFrame; }
         }
 
-        // One frame: Start (once) then Update of every live behaviour, coroutines, then the frame's Destroys.
-        public static void RunFrame()
+        // One frame: Start (once), the host's input for this frame (as the event system handles a
+        // click), then Update of every live behaviour, coroutines, then the frame's Destroys.
+        public static void RunFrame(Action input = null)
         {
             sFrame++;
             Input.BeginFrame();
@@ -36,6 +37,10 @@ namespace UnityEngine
                     behaviour.mStarted = true;
                     behaviour.Send("Start");
                 }
+            }
+            if (input != null)
+            {
+                input();
             }
             foreach (var behaviour in behaviours)
             {

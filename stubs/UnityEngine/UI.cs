@@ -22,11 +22,6 @@ namespace UnityEngine.Events
             mCalls.Remove(call);
         }
 
-        public void RemoveAllListeners()
-        {
-            mCalls.Clear();
-        }
-
         public void Invoke()
         {
             foreach (var call in mCalls.ToArray())
