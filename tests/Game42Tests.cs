@@ -220,5 +220,6 @@ public class Game42Tests
         Assert.Contains("Digit0 image: Game42/Num/3", shown);
         host.Execute("call " + H + " SetCountdown 12 10");
         Assert.Equal(1f, T("m_SitdownRoot/m_CountdownRootGo/m_CountdownImg").GetComponent<Image>().fillAmount);
+        Assert.Contains("Digit0 image: Game42/Num/1\n" + S + "/m_CountdownRootGo/m_CountdownTxt/Digit1 image: Game42/Num/0", host.Execute("show " + S + "/m_CountdownRootGo"));
     }
 }

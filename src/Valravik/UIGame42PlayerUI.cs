@@ -393,7 +393,7 @@ namespace Valravik {
 				int seconds;
 				// Whole seconds are rounded up, so the label never shows 0 while time remains. For
 				// example, 2.3 shows 3 and 0.1 shows 1.
-				seconds = ( (( (int) (remain) )) + 1);
+				seconds = Mathf.CeilToInt (remain);
 				if (m_CountdownTxt != null) {
 					m_CountdownTxt.grd (seconds);
 					}
@@ -690,7 +690,7 @@ namespace Valravik {
 					}
 				int seconds;
 				// Rounded up. For example, remain 2.3 shows 3 and remain 0.1 shows 1.
-				seconds = ( (( (int) (remain) )) + 1);
+				seconds = Mathf.CeilToInt (remain);
 				if (m_CountdownTxt != null) {
 					m_CountdownTxt.grd (seconds);
 					}

@@ -334,6 +334,11 @@ namespace UnityEngine
             return (int)Math.Floor(f);
         }
 
+        public static int CeilToInt(float f)
+        {
+            return (int)Math.Ceiling(f);
+        }
+
         public static int Min(int a, int b)
         {
             return a < b ? a : b;
