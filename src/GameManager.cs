@@ -76,7 +76,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	public static void ShowMessage(string message , enMsgBox_Type type , string prefix = "")
 	{
-		// Calls mt.baq when mt.bas matches the target page, before the page is shown again.
+		// Calls GameCommon.HideUI when mt.bas matches the target page, before the page is shown again.
 		switch (type) {
 		case enMsgBox_Type.enType_Box:
 			if (mt.bas ().CompareTo (mt.zr ()) == 0) {

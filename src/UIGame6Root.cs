@@ -340,8 +340,7 @@ public class UIGame6Root : MonoBehaviour
         GameCommon.SendGameMessage(GlogalGMCommand.CMD_GAME_MESSAGE, GameID, 15, json);
     }
     /// <summary>
-    /// Type 2 means call out, and any other type means call in. The amount passed to CallInOut does
-    /// not change what gets sent.
+    /// Type 2 means call out with the credit, and any other type means call in with the cash.
     /// </summary>
     public void OnCallButton(int type)
     {
@@ -355,18 +354,14 @@ public class UIGame6Root : MonoBehaviour
         }
     }
     /// <summary>
-    /// Only the type is used here. The rate, call-in size and coin are ignored, and every request
-    /// asks for a count of 1.
+    /// Opens the buy-chips dialog with the rate, call-in size and coin; its confirm sends the count.
     /// </summary>
     void CallInOut(int rate, int callIn, long coin, int type)
     {
-        if (type == 2)
+        GameObject page = GameCommon.OpenUI(UIGame6Config.S_GAME6_CHIPSPAGE, false);
+        if (page != null)
         {
-            CallOut(1);
-        }
-        else
-        {
-            CallIn(1);
+            page.GetComponent<UIGame6ButChipsPage>().OpenBuyChipPage(rate, callIn, coin, type);
         }
     }
     public void OnFulButtonClick()

@@ -150,7 +150,11 @@ public class Game42Tests
         Assert.Equal(Color.gray, T("Card/m_HandRoot/Slot0/Card").GetComponent<Image>().color);
         Call(host, "RemoveCard 63");
         Assert.Contains("= [41, 22]", Call(host, "GetDisplayCards"));
-        Assert.Contains("Slot0/Card image: Game42/Card/41", host.Execute("show " + H + "/Card"));
+        // The count follows the hand, so a refresh draws no card in the emptied slot.
+        Call(host, "SetResult {\"CharId\":2,\"playerid\":\"p1\"}");
+        var hand = host.Execute("show " + H + "/Card");
+        Assert.Contains("Slot0/Card image: Game42/Card/41", hand);
+        Assert.DoesNotContain("Slot2", hand);
 
         Call(host, "PlayCardsEffect [41,22]");
         host.Execute("wait 0.04");

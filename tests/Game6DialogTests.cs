@@ -10,17 +10,18 @@ public class Game6DialogTests
     const string Chips = "UIRoot/UIGame6ButChipsPage";
     const string Row = "UIRoot/UIGame6HistoryPageItem";
     const string Ful = "UIRoot/UIGame6EditFULPage";
-    // A stopped table whose seat is the login's account, FUL 12.
-    const string Room = """{"gameid":"game6","roomid":"r1","isReconnect":false,"roomInfo":{"fixRoomPrivate":"{\"blind\":10,\"coinToCash\":100,\"gameStatus\":{\"nowPlayer\":{\"playerid\":\"u1\",\"fullSet\":12},\"mWinGet\":[],\"murniWinGet\":[]}}"}}""";
+    // A table in its first betting round whose seat is the login's account (coin and credit
+    // balance), FUL 12.
+    static string Room(int rate, int callIn, long balance) => $$$"""{"gameid":"game6","roomid":"r1","isReconnect":false,"roomInfo":{"fixRoomPrivate":"{\"blind\":10,\"coinToCash\":{{{rate}}},\"callInCoin\":{{{callIn}}},\"gameStatus\":{\"gameStatus\":1,\"nowPlayer\":{\"playerid\":\"u1\",\"fullSet\":12,\"totalJetton\":{{{balance}}}},\"mWinGet\":[],\"murniWinGet\":[]}}"}}""";
 
-    static Host Start(bool enter)
+    static Host Start(bool enter, int rate = 100, int callIn = 1, long balance = 5000)
     {
         var host = new Host();
         host.Start();
         if (enter)
         {
-            host.Execute("recv 1 0 {\"id\":\"u1\",\"coin\":5000}");
-            Assert.DoesNotContain("error", host.Execute("recv 2 0 " + Room));
+            host.Execute($"recv 1 0 {{\"id\":\"u1\",\"coin\":{balance}}}");
+            Assert.DoesNotContain("error", host.Execute("recv 2 0 " + Room(rate, callIn, balance)));
         }
         return host;
     }
@@ -46,12 +47,11 @@ public class Game6DialogTests
         return (msg.subCmd, JsonUtility.FromJson<T>(msg.data));
     }
 
-    static Host OpenChips(int coins, int cashPerCoin, long cash, int type)
+    // Opens the dialog with the table's coin-in (type 1) or coin-out (type 2) button.
+    static Host OpenChips(int rate, int callIn, long balance, int type)
     {
-        var host = Start(true);
-        host.Execute("open UIGame6ButChipsPage");
-        host.Execute("wait 0.02");
-        host.Execute($"call {Chips} OpenBuyChipPage {coins} {cashPerCoin} {cash} {type}");
+        var host = Start(true, rate, callIn, balance);
+        host.Execute("click UIRoot/UIGame6Root/mUserBar/mButtonRoot/" + (type == 2 ? "mCoinOutButton" : "mCoinInButton"));
         return host;
     }
 
@@ -88,18 +88,21 @@ public class Game6DialogTests
         Assert.DoesNotContain("UIGame6ButChipsPage", Pages(host));
     }
 
-    // Outside coin-in a step moves the amount by the ratio; only coin-out sends coin-out.
-    [Theory]
-    [InlineData(2, LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COINOUT, LocKeys.KEY_GAME6_BUYCHIPS_COIN, 2)]
-    [InlineData(0, LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COININ, LocKeys.KEY_GAME6_BUYCHIPS_CASH, 1)]
-    public void BuyChipsModesPickTitleLabelAndRequest(int type, LocKeys title, LocKeys label, int sub)
+    // Outside coin-in a step moves the amount by the ratio and one below zero resets; coin-out
+    // sends coin-out.
+    [Fact]
+    public void BuyChipsCoinOutStepsByTheRatio()
     {
-        var host = OpenChips(100, 1, 5000, type);
-        Assert.Equal(L(title), Text(host, Chips + "/mTitleText"));
+        var host = OpenChips(100, 1, 5000, 2);
+        const LocKeys coin = LocKeys.KEY_GAME6_BUYCHIPS_COIN;
+        Assert.Equal(L(LocKeys.KEY_GAME6_BUYCHIPS_TITLE_COINOUT), Text(host, Chips + "/mTitleText"));
         Click(host, Chips, "AddOne");
-        AssertAmount(host, "100", "4,900", label);
+        AssertAmount(host, "100", "4,900", coin);
+        Click(host, Chips, "ReduceTen");
+        AssertAmount(host, "0", "5,000", coin);
+        Click(host, Chips, "AddOne");
         var (subCmd, data) = Sent<Poker7Proto.CS_SUBS_CALL_IN>(Click(host, Chips, "Confirm"));
-        Assert.Equal((sub, 100), (subCmd, data.callCoinCount));
+        Assert.Equal((2, 100), (subCmd, data.callCoinCount));
     }
 
     // With ratio 1 and a balance exactly one over a step, a step takes all whole steps at once.

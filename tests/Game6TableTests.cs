@@ -11,7 +11,7 @@ public class Game6TableTests
     const string Cash = Chips + "mCashRoot/mCashText";
     const string CP = "mCardPokerRoot/mCardPoker/";
 
-    // Login as u1 (5000 coin), then the room: blind 50, rate 100, FUL 5, credit 1000, round 12.
+    // Login as u1 (5000 coin), then the room: blind 50, rate 100, call-in 1, FUL 5, credit 1000, round 12.
     static Host Enter(string room = null)
     {
         var host = new Host();
@@ -23,7 +23,7 @@ public class Game6TableTests
 
     static string Room(int state, string player = "'u1'", int seq = 3, long credit = 1000, bool reconnect = false)
     {
-        string room = "{'blind':50,'coinToCash':100,'gameStatus':{'logicSeq':" + seq + ",'gameUniqueId':12,'gameStatus':" + state
+        string room = "{'blind':50,'coinToCash':100,'callInCoin':1,'gameStatus':{'logicSeq':" + seq + ",'gameUniqueId':12,'gameStatus':" + state
             + ",'nowPlayer':{'playerid':" + player + ",'playerNickName':'Ann','betLists':[50,0,0],'totalJetton':" + credit
             + ",'fullSet':5},'mWinGet':[9000,8000,7000,6000],'murniWinGet':[500,400,300,200]}}";
         return "recv 2 0 {'gameid':'game6','roomid':'101','isReconnect':" + (reconnect ? "true" : "false")
@@ -108,9 +108,23 @@ public class Game6TableTests
     public void Job6_CoinInOutRefreshAndFul()
     {
         var host = Enter();
-        var coinIn = Click(host, Bar + "mCoinInButton");
-        Assert.Equal((1, Q("{'nowCoin':1000,'callCoinCount':1}")), (coinIn.subCmd, coinIn.data));
-        Assert.Equal(2, Click(host, Bar + "mCoinOutButton").subCmd);
+        const string Dialog = "UIRoot/UIGame6ButChipsPage/";
+        Tap(host, Bar + "mCoinInButton");
+        var dialog = Run(host, "show UIRoot/UIGame6ButChipsPage");
+        foreach (var line in new[] { "mTitleText text: Coin In", "mRatioText text: Coin = 100: 1", "mCashText text: Cash5,000" })
+        {
+            Assert.Contains(Dialog + line, dialog);
+        }
+        Run(host, "click " + Dialog + "mAddOneButton");
+        Run(host, "click " + Dialog + "mAddOneButton");
+        Assert.Contains(Dialog + "mBuyCountText text: 2", Run(host, "show " + Dialog + "mBuyCountText"));
+        Assert.Contains(Dialog + "mCashText text: Cash4,800", Run(host, "show " + Dialog + "mCashText"));
+        var coinIn = Sent(Run(host, "click " + Dialog + "mConfirmButton"));
+        Assert.Equal((1, Q("{'nowCoin':1000,'callCoinCount':2}")), (coinIn.subCmd, coinIn.data));
+        Assert.DoesNotContain("UIGame6ButChipsPage", Pages(host));
+        Tap(host, Bar + "mCoinOutButton");
+        Assert.Contains(Dialog + "mTitleText text: Coin Out", Run(host, "show " + Dialog + "mTitleText"));
+        Assert.Contains(Dialog + "mCashText text: Coin1,000", Run(host, "show " + Dialog + "mCashText"));
         Run(host, "recv 3 1 {'logicSeq':3,'nowCoin':1100,'allPacketJetton':4900}");
         Run(host, "wait 1");
         Assert.Equal(("1,100", "4,900"), (Txt(Chips + "mCreditText"), Txt(Cash)));
@@ -158,7 +172,7 @@ public class Game6TableTests
         Run(host, "click UIRoot/UIGame6TishiPage/mOkButton");
         Run(host, "recv 3 13 {'result':true,'reason':'1','levelPlayerId':'u1','jetton':4500}");
         Assert.Equal("CStateHome", StateManager.GetCurStateName());
-        Assert.DoesNotContain("UIGame6Root", Pages(host));
+        Assert.DoesNotMatch("UIGame6|UIWaitPage", Pages(host));
         Assert.Equal(4500, LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.coin);
         Assert.Equal("Notice", LMMonoSingleton<LobbyManager>.GetInstance().GetBackReason());
     }

@@ -1,3 +1,4 @@
+using Game6;
 using UnityEngine;
 
 /// <summary>
@@ -17,7 +18,8 @@ public static class StateManager
     }
 
     /// <summary>
-    /// CStateGame opens the table and starts it; CStateHome closes it. The flag changes nothing.
+    /// CStateGame opens the table and starts it; CStateHome closes it and the pages over it. The
+    /// flag changes nothing.
     /// </summary>
     public static void SwitchState(string name, bool isForce)
     {
@@ -32,7 +34,11 @@ public static class StateManager
         }
         else if (name == STATE_HOME)
         {
-            GameCommon.HideUI(TABLE_PAGE);
+            foreach (string page in new[] { TABLE_PAGE, UIGame6Config.S_GAME6_CHIPSPAGE, UIGame6Config.S_GAME6_EDITFULPAGE,
+                UIGame6Config.S_GAME6_TIPSPAGE, UIGame6Config.S_GAME6_TISHIPAGE, UIGame6Config.S_GAME6_RULERPAGE, GameCommon.S_WAITPAGE })
+            {
+                GameCommon.HideUI(page);
+            }
         }
     }
 }

@@ -103,7 +103,7 @@ namespace Game6
 
             // A step that would take the amount below zero resets the dialog instead: the balance
             // goes back to its opening value and the amount to 0.
-            if(mCurChips + add > -1)
+            if(mCurChips + (enCurType == ENCurType.CoinIn ? add : add * mCurMultipe) > -1)
             {
                 if (enCurType == ENCurType.CoinIn)
                 {

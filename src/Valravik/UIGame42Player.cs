@@ -475,6 +475,7 @@ namespace Valravik
                 // holeCards is rebuilt from the display list, so it follows the on-screen order
                 // after a removal.
                 _data.holeCards = _cardDisplayLst.ToArray();
+                _data.cardCount = _data.holeCards.Length;
 
                 if (m_CardScpH != null)
                 {
