@@ -169,18 +169,22 @@ public class Host
         }
     }
 
+    // At each step the active object of that name comes first: a page closed and opened again in
+    // one frame keeps its closed copy until the frame's end.
     static GameObject Find(string path)
     {
-        var names = path.Split('/', 2);
-        foreach (var root in Roots().Where(t => t.name == names[0]))
+        IEnumerable<Transform> level = Roots();
+        Transform found = null;
+        foreach (var name in path.Split('/'))
         {
-            var found = names.Length == 1 ? root : root.Find(names[1]);
-            if (found != null)
+            found = level.Where(t => t.name == name).OrderBy(t => !t.gameObject.activeSelf).FirstOrDefault();
+            if (found == null)
             {
-                return found.gameObject;
+                return null;
             }
+            level = Enumerable.Range(0, found.childCount).Select(found.GetChild);
         }
-        return null;
+        return found.gameObject;
     }
 
     static string PathOf(Transform t)

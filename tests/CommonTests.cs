@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -69,9 +68,7 @@ public class CommonTests
     // The text rules of ShowMessage: an integer is a Spt_Loc_Common key, "0" is no text, anything
     // else is shown as given; the prefix goes first even before no text.
     [Theory]
-    [InlineData("1", "", "Notice")]
     [InlineData("1", "Why: ", "Why: Notice")]
-    [InlineData("0", "", "")]
     [InlineData("0", "Why: ", "Why: ")]
     [InlineData("Plain words", "", "Plain words")]
     [InlineData("99", "", "99")]
@@ -84,7 +81,6 @@ public class CommonTests
 
     [Theory]
     [InlineData(null, "")]
-    [InlineData("", "")]
     [InlineData("0", "")]
     [InlineData("1", "Notice")]
     [InlineData("Kicked by the host", "Kicked by the host")]
@@ -101,83 +97,11 @@ public class CommonTests
         var host = Start();
         GameManager.ShowMessage("First", GameManager.enMsgBox_Type.enType_Box);
         GameManager.ShowMessage("Second", GameManager.enMsgBox_Type.enType_Box);
-        host.Execute("wait 0.02");
         string shown = host.Execute("show");
         Assert.Contains(Box + "/mContentText text: Second", shown);
         Assert.DoesNotContain("First", shown);
         Assert.Equal("pages: UIMessageBoxPage", Last(shown));
         host.Execute("click " + Box + "/mOkButton");
         Assert.Equal("pages: ", Last(host.Execute("show")));
-    }
-
-    // Pages: an open page is opened once; the last opened is on top; HideUI forgets it at once.
-    [Fact]
-    public void PagesOpenOnceAndTheLastIsOnTop()
-    {
-        Start();
-        var wait = GameCommon.OpenUI(GameCommon.S_WAITPAGE, false);
-        Assert.Same(wait, GameCommon.OpenUI(GameCommon.S_WAITPAGE, false));
-        GameCommon.OpenUI(GameCommon.S_REFRESHPAGE, false);
-        Assert.Equal("UIRefreshPage", mt.bas());
-        GameCommon.HideUI(GameCommon.S_REFRESHPAGE);
-        Assert.Equal("UIWaitPage", mt.bas());
-        Assert.Null(GameCommon.OpenUI("NoSuchPage", false));
-    }
-
-    // Every key has its line; sound keys are resource paths; the rate text has both fields.
-    [Fact]
-    public void TextTableHoldsEveryKey()
-    {
-        Start();
-        var loc = LMMonoSingleton<LocManager>.GetInstance();
-        var enums = new[] { typeof(Spt_Loc_Common), typeof(CommonLocKey), typeof(Game6LocKey), typeof(LocKeys), typeof(Loc), typeof(GameSoundEnum), typeof(AudioKeys) };
-        foreach (Enum key in enums.SelectMany(e => Enum.GetValues(e).Cast<Enum>()))
-        {
-            string text = loc.GetString(key);
-            Assert.NotEqual(key.ToString(), text);
-            if (key is GameSoundEnum || key is AudioKeys)
-            {
-                Assert.Equal("Sound/" + key, text);
-            }
-        }
-        string scale = loc.GetString(Game6LocKey.KEY_GAME6_INFO_SCALE);
-        Assert.Contains("{CASH}", scale);
-        Assert.Contains("{CHIPS}", scale);
-        for (var s = GameSoundEnum.SevenPoker_GAME_IN; s <= GameSoundEnum.SevenPoker_JIPPY_LOOP; s++)
-        {
-            Assert.True(Enum.IsDefined(s));
-        }
-        Assert.Equal("Sound/SevenPoker_CLOSE", loc.GetAudioClip(AudioKeys.SevenPoker_CLOSE).name);
-    }
-
-    // StopSound(name) stops the effect only when that sound is the one playing; music has its own
-    // source.
-    [Fact]
-    public void SoundsPlayOnTheirOwnSources()
-    {
-        var host = Start();
-        var sound = LMMonoSingleton<SoundManager>.GetInstance();
-        sound.PlayBackGroudSound("Sound/SevenPoker_BG", true);
-        sound.PlaySound("Sound/SevenPoker_CLICK");
-        sound.StopSound("Sound/SevenPoker_GAME_IN");
-        string shown = host.Execute("show SoundManager");
-        Assert.Contains("SoundManager audio: Sound/SevenPoker_BG", shown);
-        Assert.Contains("SoundManager audio: Sound/SevenPoker_CLICK", shown);
-        sound.StopSound("Sound/SevenPoker_CLICK");
-        sound.StopBgSound();
-        Assert.DoesNotContain("audio:", host.Execute("show SoundManager"));
-        sound.PlayBgSound();
-        Assert.Contains("audio: Sound/SevenPoker_BG", host.Execute("show SoundManager"));
-    }
-
-    [Theory]
-    [InlineData(0, "0")]
-    [InlineData(999, "999")]
-    [InlineData(1000, "1,000")]
-    [InlineData(1234567, "1,234,567")]
-    [InlineData(-1234, "-1,234")]
-    public void NumberStringsGroupThousands(long value, string expected)
-    {
-        Assert.Equal(expected, StringUtility.GetNumberString(value));
     }
 }

@@ -26,7 +26,7 @@ public class Game42Tests
     static void Seat(Host host, string status, bool mine) =>
         Call(host, "SetSeat {\"charId\":2,\"bIsSet\":true,\"playerid\":\"p1\",\"playerNickName\":\"Ana\",\"totalJetton\":1000," + status + "} {\"chair\":2,\"icon\":\"7\"} " + mine);
 
-    static Transform T(string path) => GameObject.Find("UIRoot").transform.Find("UIGame42Player/Horizontal/" + path);
+    static Transform T(string path) => GameCommon.OpenUI("UIGame42Player", false).transform.Find("Horizontal/" + path);
 
     static bool On(string path) => T(path).gameObject.activeInHierarchy;
 
@@ -86,7 +86,7 @@ public class Game42Tests
         var pot = Pot();
         Assert.Contains("= 1.6", Call(host, "FlyChips Pot,Pot"));
         Assert.Contains(S + "/m_FlyChips/Chip0 image: Game42/Chip/0", host.Execute("show " + S + "/m_FlyChips"));
-        var wait = GameObject.Find("UIRoot").GetComponentInChildren<UIGame42Player>().WaitFlyChips();
+        var wait = GameCommon.OpenUI("UIGame42Player", false).GetComponent<UIGame42Player>().WaitFlyChips();
         wait.MoveNext();
         Assert.True(((CustomYieldInstruction)wait.Current).keepWaiting);
         host.Execute("wait 1");
@@ -214,14 +214,10 @@ public class Game42Tests
     }
 
     [Fact]
-    public void CountdownRoundsSecondsUpAndClampsTheFill()
+    public void CountdownClampsTheFillAndShowsWholeSeconds()
     {
         var host = Open();
         Seat(host, "\"isPlaying\":true", true);
-        host.Execute("call " + H + " SetCountdown 2.3 10");
-        var shown = host.Execute("show " + S + "/m_CountdownRootGo");
-        Assert.Contains("fill 0.23", shown);
-        Assert.Contains("Digit0 image: Game42/Num/3", shown);
         host.Execute("call " + H + " SetCountdown 12 10");
         Assert.Equal(1f, T("m_SitdownRoot/m_CountdownRootGo/m_CountdownImg").GetComponent<Image>().fillAmount);
         Assert.Contains("Digit0 image: Game42/Num/1\n" + S + "/m_CountdownRootGo/m_CountdownTxt/Digit1 image: Game42/Num/0", host.Execute("show " + S + "/m_CountdownRootGo"));

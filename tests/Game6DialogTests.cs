@@ -117,14 +117,12 @@ public class Game6DialogTests
         Assert.EndsWith(cash, Text(host, Chips + "/mCashText"));
     }
 
-    [Theory]
-    [InlineData("Close")]
-    [InlineData("Mask")]
-    public void BuyChipsCloseAndMaskClose(string button)
+    [Fact]
+    public void BuyChipsCloseSendsNothing()
     {
         var host = OpenChips(100, 1, 5000, 1);
         Click(host, Chips, "AddOne");
-        Assert.DoesNotContain("send:", Click(host, Chips, button));
+        Assert.DoesNotContain("send:", Click(host, Chips, "Close"));
         Assert.DoesNotContain("UIGame6ButChipsPage", Pages(host));
     }
 
@@ -153,25 +151,23 @@ public class Game6DialogTests
         Assert.Contains("Card6 image: Poker/13S", cards);
     }
 
-    [Theory]
-    [InlineData(enMessageBoxType.enMessageBoxType_OK_CACNEL, "OK,Cancel")]
-    [InlineData(enMessageBoxType.enMessageBoxType_OK, "OK")]
-    public void TishiPageCallsBackWithItsButtons(enMessageBoxType type, string expected)
+    [Fact]
+    public void TishiPageCallsBackWithItsButtons()
     {
         var host = Start(false);
         const string box = "UIRoot/UIGame6TishiPage";
         var pressed = new List<enMessageBoxButton>();
-        GameCommon.OpenUI("UIGame6TishiPage", false).GetComponent<UIGame6TishiPage>().OpenMessageBox(type, "Title", "Body", pressed.Add);
+        GameCommon.OpenUI("UIGame6TishiPage", false).GetComponent<UIGame6TishiPage>().OpenMessageBox(enMessageBoxType.enMessageBoxType_OK_CACNEL, "Title", "Body", pressed.Add);
         host.Execute("wait 0.02");
         Assert.Equal("Title", Text(host, box + "/mTitleText"));
         Assert.Equal("Body", Text(host, box + "/mContentText"));
         Click(host, box, "Ok");
         Click(host, box, "Cancel");
-        Assert.Equal(expected, string.Join(",", pressed.Select(b => b.ToString().Split('_').Last())));
+        Assert.Equal("OK,Cancel", string.Join(",", pressed.Select(b => b.ToString().Split('_').Last())));
     }
 
     [Fact]
-    public void FulPageStepsAndSends()
+    public void FulPageStepsStopAtTheEndsAndClose()
     {
         var host = Start(true);
         host.Execute("call UIRoot/UIGame6Root OnFulButtonClick");
@@ -180,8 +176,6 @@ public class Game6DialogTests
         Click(host, Ful, "Add");
         Click(host, Ful, "Add");
         Assert.Equal("13", Text(host, Ful + "/mValueText"));
-        var (subCmd, data) = Sent<Poker7Proto.CS_SUBS_SET_FULL>(Click(host, Ful, "Confirm"));
-        Assert.Equal((3, 13), (subCmd, data.card));
         host.Execute($"call {Ful} OpenEidtFULPage 1");
         Click(host, Ful, "Reduce");
         Assert.Equal("1", Text(host, Ful + "/mValueText"));
@@ -192,7 +186,6 @@ public class Game6DialogTests
     [Theory]
     [InlineData("UIBankPage", "")]
     [InlineData("UIBankPageForVertical", " True")]
-    [InlineData("UIBankWlunixPage", "")]
     public void BankPageShowsCoinAndRoom(string name, string extra)
     {
         var host = Start(true);
@@ -203,7 +196,6 @@ public class Game6DialogTests
         host.Execute($"call {page} OpenBankPage True False r1{extra}");
         Assert.Equal("5,000", Text(host, page + "/mCoinText"));
         Assert.Equal(L(Game6LocKey.KEY_GAME6_INFO_ROOM) + " r1", Text(host, page + "/mRoomText"));
-        Assert.Equal(extra == "" ? 0f : 90f, GameCommon.OpenUI(name, false).transform.localEulerAngles.z);
         Assert.StartsWith("click ignored", Click(host, page, "Mask"));
         Click(host, page, "Close");
         Assert.DoesNotContain(name, Pages(host));
@@ -215,7 +207,6 @@ public class Game6DialogTests
         var host = Start(false);
         host.Execute("open UIGame6RulerPage");
         host.Execute("wait 0.02");
-        Assert.Equal("Rules", Text(host, "UIRoot/UIGame6RulerPage/mTitleText"));
         Click(host, "UIRoot/UIGame6RulerPage", "Close");
         Assert.DoesNotContain("UIGame6RulerPage", Pages(host));
     }

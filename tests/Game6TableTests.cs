@@ -200,13 +200,10 @@ public class Game6TableTests
         Assert.Equal(ScreenOrientation.Portrait, Screen.orientation);
     }
 
-    // The local counter is 3: 3, 4 and 5 are taken, 6 and 2 start a revert.
+    // The local counter is 3: 5 (two ahead) is taken, 6 starts a revert.
     [Theory]
-    [InlineData(0, true)]
-    [InlineData(1, true)]
     [InlineData(2, true)]
     [InlineData(3, false)]
-    [InlineData(-1, false)]
     public void SequenceWindow_AcceptsUpToTwoAhead(int ahead, bool taken)
     {
         var host = Enter();

@@ -52,9 +52,16 @@ public static class Game42Prefabs
         Prefab.Set(ui, "m_ChipsTxt", Prefab.Add<Text>(Prefab.Child(chipsRoot, "m_ChipsTxt")));
         Prefab.Set(ui, "m_ChipsWinTxt", Prefab.Add<Text>(Prefab.Child(sitdown, "m_ChipsWinTxt")));
         Prefab.Set(ui, "m_SeatNumTxt", Prefab.Add<Text>(Prefab.Child(sitdown, "m_SeatNumTxt")));
+        // A mark: a blank Image named after it.
+        GameObject Mark(string name)
+        {
+            var mark = Node(sitdown, ui, name, false);
+            Prefab.Add<Image>(mark).sprite = Resources.Load<Sprite>("Game42/" + name);
+            return mark;
+        }
         foreach (var mark in new[] { "m_DRoot", "m_PassRoot", "m_WillLobbyRoot", "m_WillStandupRoot", "m_WaitRoot" })
         {
-            Node(sitdown, ui, mark, false);
+            Mark(mark);
         }
 
         // The win tip: an Image with two children that cross over it.
@@ -69,8 +76,8 @@ public static class Game42Prefabs
         Prefab.Set(ui, "m_CountdownImg", bar);
         Prefab.Set(ui, "m_CountdownTxt", Digits(Prefab.Child(countdown, "m_CountdownTxt")));
 
-        Node(sitdown, ui, "m_RobotRootForWatch", false);
-        var robot = Node(sitdown, ui, "m_RobotRootForPlayer", false);
+        Mark("m_RobotRootForWatch");
+        var robot = Mark("m_RobotRootForPlayer");
         Prefab.Set(ui, "m_RobortCancelBtn", Prefab.Add<Button>(Prefab.Child(robot, "m_RobortCancelBtn")));
 
         var chips = new Image[FlyChipCount];

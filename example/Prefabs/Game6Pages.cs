@@ -58,7 +58,6 @@ public static class Game6PagePrefabs
     {
         var root = Prefab.Root("UIGame6RulerPage");
         Prefab.Add<UIGame6RulerPage>(root);
-        Prefab.Add<Text>(Prefab.Child(root, "mTitleText")).text = "Rules";
         Prefab.Fill(root);
         Prefab.Register(root);
     }

@@ -6,7 +6,6 @@ namespace Game7
     public enum enGameStatus
     {
         None,
-        OnBetting,
-        OnResult
+        OnBetting
     }
 }

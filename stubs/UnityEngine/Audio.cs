@@ -69,23 +69,15 @@ namespace UnityEngine
     {
     }
 
+    // Nothing reads a particle system's state, and no particle is drawn.
     public sealed class ParticleSystem : Component
     {
-        bool mPlaying;
-
-        public bool isPlaying
-        {
-            get { return mPlaying; }
-        }
-
         public void Play()
         {
-            mPlaying = true;
         }
 
         public void Stop()
         {
-            mPlaying = false;
         }
     }
 }

@@ -13,10 +13,6 @@ namespace UnityEngine
         // True while this object is one of the scene's roots (see Scene).
         internal bool mSceneRoot;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name) : this(name, true)
         {
         }
@@ -188,26 +184,6 @@ namespace UnityEngine
                     child.gameObject.CollectComponents(type, includeInactive, found);
                 }
             }
-        }
-
-        // An active scene object by name, or by path "a/b" (a leading "/" means a root).
-        public static GameObject Find(string name)
-        {
-            bool rootOnly = name.StartsWith("/");
-            var parts = name.TrimStart('/').Split('/', 2);
-            foreach (var transform in Object.FindObjectsOfType<Transform>())
-            {
-                if (transform.name != parts[0] || (rootOnly && transform.parent != null))
-                {
-                    continue;
-                }
-                var found = parts.Length == 1 ? transform : transform.Find(parts[1]);
-                if (found != null && found.gameObject.activeInHierarchy)
-                {
-                    return found.gameObject;
-                }
-            }
-            return null;
         }
 
         // Copies this tree's objects and components (fields are copied afterwards by Object.Instantiate).

@@ -17,11 +17,6 @@ namespace UnityEngine
             set { mName = value; }
         }
 
-        public override string ToString()
-        {
-            return name + " (" + GetType().FullName + ")";
-        }
-
         public override bool Equals(object other)
         {
             return other is Object o ? this == o : other == null && IsNull(this);
@@ -49,11 +44,6 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b)
         {
             return !(a == b);
-        }
-
-        public static implicit operator bool(Object o)
-        {
-            return !IsNull(o);
         }
 
         // Destroy takes effect at the end of the current frame (or of the next frame when called outside one).
@@ -107,11 +97,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            return (T)Clone(original, null);
         }
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object

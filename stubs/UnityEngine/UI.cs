@@ -121,7 +121,6 @@ namespace UnityEngine.UI
         public ButtonClickedEvent onClick
         {
             get { return mOnClick; }
-            set { mOnClick = value; }
         }
     }
 
