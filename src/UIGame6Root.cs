@@ -177,9 +177,9 @@ public class UIGame6Root : MonoBehaviour
     private void Awake()
     {
         _instance = this;
-        // This condition is always true, because the orientation cannot equal both values at once.
-        // Awake therefore always forces LandscapeLeft, and the else branch never runs.
-        if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
+        // A device held in neither portrait orientation forces LandscapeLeft; one held in portrait
+        // gets auto-rotation between the two landscape orientations.
+        if (Input.deviceOrientation != DeviceOrientation.Portrait && Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
         {
             Screen.orientation = ScreenOrientation.LandscapeLeft;
         }
@@ -467,9 +467,9 @@ public class UIGame6Root : MonoBehaviour
                     {
                         if (LMMonoSingleton<UIGame6PositionChange>.GetInstance().CurPositionType == UIGame6PositionChange.enPositionType.HorizontalScreen)
                         {
-                            // This condition is always true, so a horizontal layout in vertical
-                            // mode always forces LandscapeLeft.
-                            if (Input.deviceOrientation != DeviceOrientation.Portrait || Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
+                            // A horizontal layout in vertical mode forces LandscapeLeft unless the
+                            // device is held in portrait.
+                            if (Input.deviceOrientation != DeviceOrientation.Portrait && Input.deviceOrientation != DeviceOrientation.PortraitUpsideDown)
                             {
                                 Screen.orientation = ScreenOrientation.LandscapeLeft;
                             }

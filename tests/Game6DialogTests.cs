@@ -105,16 +105,19 @@ public class Game6DialogTests
         Assert.Equal((2, 100), (subCmd, data.callCoinCount));
     }
 
-    // With ratio 1 and a balance exactly one over a step, a step takes all whole steps at once.
+    // A step the balance doesn't cover takes the whole units it still covers, and none when it
+    // covers none; confirm sends what the balance paid for.
     [Theory]
-    [InlineData(1, "2", "1")]
-    [InlineData(2, "21", "0")]
-    public void BuyChipsStepTakesAllWholeSteps(int type, string count, string cash)
+    [InlineData(1, "9", 9)]
+    [InlineData(2, "900", 900)]
+    public void BuyChipsStepStopsAtTheBalance(int type, string count, int sent)
     {
-        var host = OpenChips(1, 10, 21, type);
+        var host = OpenChips(100, 1, 950, type);
+        Click(host, Chips, "AddTen");
         Click(host, Chips, "AddOne");
-        Assert.Equal(count, Text(host, Chips + "/mBuyCountText"));
-        Assert.EndsWith(cash, Text(host, Chips + "/mCashText"));
+        AssertAmount(host, count, "50", type == 2 ? LocKeys.KEY_GAME6_BUYCHIPS_COIN : LocKeys.KEY_GAME6_BUYCHIPS_CASH);
+        var (subCmd, data) = Sent<Poker7Proto.CS_SUBS_CALL_IN>(Click(host, Chips, "Confirm"));
+        Assert.Equal((type, sent), (subCmd, data.callCoinCount));
     }
 
     [Fact]

@@ -107,9 +107,9 @@ namespace Game6
             {
                 if (enCurType == ENCurType.CoinIn)
                 {
-                    // Modulo binds before multiplication, so this reads (mAllChips % add) *
-                    // mCurMultipe.
-                    if (mAllChips % add * mCurMultipe != 1)
+                    // A step the balance covers is taken whole; otherwise the amount takes the
+                    // whole units of oneCashCoin that the balance still covers.
+                    if (mAllChips - add * mCurMultipe > -1)
                     {
                         // For coin-in the amount moves in units of oneCashCoin while the balance
                         // moves by that times the ratio. With oneCashCoin 1 and ratio 100, one
@@ -120,10 +120,10 @@ namespace Game6
                     {
                         // Both operands are integers, so the division already truncates before
                         // FloorToInt sees it.
-                        int a = Mathf.FloorToInt(mAllChips / oneCashCoin);
+                        int a = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe)) * oneCashCoin;
                         if(a > 0)
                         {
-                            int b = a * oneCashCoin;
+                            int b = a * mCurMultipe;
                             mCurChips += a;
                             mAllChips -= b;
                         }
@@ -131,7 +131,7 @@ namespace Game6
                 }
                 else
                 {
-                    if (mAllChips % add * mCurMultipe != 1)
+                    if (mAllChips - add * mCurMultipe > -1)
                     {
                         // Outside coin-in, the amount and the balance both move by add times the
                         // ratio. With oneCashCoin 1 and ratio 100, "+1" gives amount 100 and
@@ -140,11 +140,11 @@ namespace Game6
                         mAllChips -= add * mCurMultipe;
                     }else
                     {
-                        int a = Mathf.FloorToInt(mAllChips / mCurMultipe);
+                        int a = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe)) * oneCashCoin;
                         if (a > 0)
                         {
                             int b = a * mCurMultipe;
-                            mCurChips += a;
+                            mCurChips += b;
                             mAllChips -= b;
                         }
                     }
@@ -221,13 +221,13 @@ namespace Game6
             mCloseButton = null;
             mMaskButton.onClick.RemoveListener(HandleCloseEvent);
             mMaskButton = null;
-            mAddOneButton.onClick.RemoveListener(() => HandleAddChipsEvent(1, true));
+            mAddOneButton.onClick.RemoveAllListeners();
             mAddOneButton = null;
-            mAddTenButton.onClick.RemoveListener(() => HandleAddChipsEvent(10, true));
+            mAddTenButton.onClick.RemoveAllListeners();
             mAddTenButton = null;
-            mReduceOneButton.onClick.RemoveListener(() => HandleAddChipsEvent(1, false));
+            mReduceOneButton.onClick.RemoveAllListeners();
             mReduceOneButton = null;
-            mReduceTenButton.onClick.RemoveListener(() => HandleAddChipsEvent(10, false));
+            mReduceTenButton.onClick.RemoveAllListeners();
             mReduceTenButton = null;
 
             mConfirmButton.onClick.RemoveListener(HandleConfirmEvent);

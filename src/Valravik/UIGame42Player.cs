@@ -882,8 +882,8 @@ namespace Valravik
                 _flychipsSeq = null;
             }
 
-            // After a cancelled deal, the shown count is set from the display list, not from
-            // _data.cardCount. For other seats that list is empty, so their count becomes 0.
+            // After a cancelled deal, the shown count is set from _data.cardCount, so other seats,
+            // whose display list is empty, keep the count they hold.
             if (m_CardScpH != null)
             {
                 m_CardScpH.gux();
@@ -892,7 +892,7 @@ namespace Valravik
                 // Passes the fixed value 7 to gvo. PlayCardsEffect passes the wave position to gvo
                 // on each step.
                 m_CardScpH.gvo(7);
-                m_CardScpH.gve(_cardDisplayLst.Count);
+                m_CardScpH.gve(_data.cardCount);
             }
             if (m_CardScpV != null)
             {
@@ -900,7 +900,7 @@ namespace Valravik
                 m_CardScpV.gvj();
                 m_CardScpV.gvs();
                 m_CardScpV.gvo(7);
-                m_CardScpV.gve(_cardDisplayLst.Count);
+                m_CardScpV.gve(_data.cardCount);
             }
             if (m_UIScpH != null)
             {

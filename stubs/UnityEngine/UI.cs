@@ -22,6 +22,11 @@ namespace UnityEngine.Events
             mCalls.Remove(call);
         }
 
+        public void RemoveAllListeners()
+        {
+            mCalls.Clear();
+        }
+
         public void Invoke()
         {
             foreach (var call in mCalls.ToArray())
