@@ -76,16 +76,16 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	public static void ShowMessage(string message , enMsgBox_Type type , string prefix = "")
 	{
-		// Calls GameCommon.HideUI when mt.bas matches the target page, before the page is shown again.
+		// Calls GameCommon.HideUI when CommonUI.TopPageName matches the target page, before the page is shown again.
 		switch (type) {
 		case enMsgBox_Type.enType_Box:
-			if (mt.bas ().CompareTo (mt.zr ()) == 0) {
-				GameCommon.HideUI (mt.zr ());
+			if (CommonUI.TopPageName ().CompareTo (CommonUI.MessageBoxPageName ()) == 0) {
+				GameCommon.HideUI (CommonUI.MessageBoxPageName ());
 			}	
 			break;
 		case enMsgBox_Type.enType_Tip:
-			if (mt.bas ().CompareTo (mt.zv ()) == 0) {
-				GameCommon.HideUI (mt.zv ());
+			if (CommonUI.TopPageName ().CompareTo (CommonUI.TipsPageName ()) == 0) {
+				GameCommon.HideUI (CommonUI.TipsPageName ());
 			}	
 			break;
 		default:
@@ -124,14 +124,14 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	static void ShowMessageBox (string title , string content)
 	{
-		GameCommon.HideUI (mt.zr ());
-		GameObject page = GameCommon.OpenUI (mt.zr (), false);
+		GameCommon.HideUI (CommonUI.MessageBoxPageName ());
+		GameObject page = GameCommon.OpenUI (CommonUI.MessageBoxPageName (), false);
 		if (page != null) {
 			UIMessageBoxPage messageBox = page.GetComponent<UIMessageBoxPage> ();
 			if (messageBox != null) {
 				// The OK callback is the only place the box is closed.
 				messageBox.Show (UIMessageBoxPage.Show_Type.MB_OK, title, content , (result) => {
-					GameCommon.HideUI (mt.zr ());
+					GameCommon.HideUI (CommonUI.MessageBoxPageName ());
 				});
 			}
 		}
@@ -139,7 +139,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	static void ShowTips (string content)
 	{
-		GameObject page = GameCommon.OpenUI (mt.zv (), false);
+		GameObject page = GameCommon.OpenUI (CommonUI.TipsPageName (), false);
 		if (page != null) {
 			UITipsPage tips = page.GetComponent<UITipsPage> ();
 			if (tips != null) {
@@ -150,40 +150,40 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	/// <summary>
 	/// Picks this build's game list by matching Application.identifier against four id tables in a
-	/// fixed order; the first exact match wins and its position selects the row of the paired bgx
-	/// table. An unmatched id falls back to row 0 of Config_Gol.bgx.
+	/// fixed order; the first exact match wins and its position selects the row of the paired GameLists
+	/// table. An unmatched id falls back to row 0 of Config_Gol.GameLists.
 	/// </summary>
 	void CheckNoticeState() {
 		string identifier = Application.identifier;
-		for (int i = 0; i < Config_Gaz.bex.Length; i++) {
-			if (Config_Gaz.bex [i].CompareTo (identifier) == 0) {
-				SetGameList (i, Config_Gaz.bgx);
+		for (int i = 0; i < Config_Gaz.AppIds.Length; i++) {
+			if (Config_Gaz.AppIds [i].CompareTo (identifier) == 0) {
+				SetGameList (i, Config_Gaz.GameLists);
 				return;
 			}
 		}
-		for (int i = 0; i < Config_Gaz.bha.Length; i++) {
-			if (Config_Gaz.bha [i].CompareTo (identifier) == 0) {
-				SetGameList (i, Config_Gaz.bgx);
+		for (int i = 0; i < Config_Gaz.HdAppIds.Length; i++) {
+			if (Config_Gaz.HdAppIds [i].CompareTo (identifier) == 0) {
+				SetGameList (i, Config_Gaz.GameLists);
 				return;
 			}
 		}
 
-		for (int i = 0; i < Config_Gol.bex.Length; i++) {
-			if (Config_Gol.bex [i].CompareTo (identifier) == 0) {
-				SetGameList (i, Config_Gol.bgx);
+		for (int i = 0; i < Config_Gol.AppIds.Length; i++) {
+			if (Config_Gol.AppIds [i].CompareTo (identifier) == 0) {
+				SetGameList (i, Config_Gol.GameLists);
 				return;
 			}
 		}
-		for (int i = 0; i < Config_Gol.bhd.Length; i++) {
-			if (Config_Gol.bhd [i].CompareTo (identifier) == 0) {
-				SetGameList (i, Config_Gol.bgx);
+		for (int i = 0; i < Config_Gol.HdAppIds.Length; i++) {
+			if (Config_Gol.HdAppIds [i].CompareTo (identifier) == 0) {
+				SetGameList (i, Config_Gol.GameLists);
 				return;
 			}
 		}
-		SetGameList (0, Config_Gol.bgx);
+		SetGameList (0, Config_Gol.GameLists);
 	}
 	/// <summary>
-	/// Index must be within the bounds of lists; a table with more ids than bgx rows would throw
+	/// Index must be within the bounds of lists; a table with more ids than GameLists rows would throw
 	/// here.
 	/// </summary>
 	void SetGameList(int index , string[][] lists){

@@ -17,7 +17,7 @@ public class CommonTests
     static string Last(string output) => output.Split('\n').Last();
 
     // Job 1: the build's game list comes from the first id table holding the app id, row 0 of
-    // Config_Gol.bgx when none does.
+    // Config_Gol.GameLists when none does.
     [Theory]
     [InlineData("com.valravik.poker.live", "Game6,Game7")]
     [InlineData("com.valravik.poker.hd", "Game6,Game7,Game42")]

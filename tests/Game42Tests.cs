@@ -32,7 +32,7 @@ public class Game42Tests
 
     static Transform Pot() => new GameObject("Pot") { transform = { position = new Vector3(300, 400, 0) } }.transform;
 
-    static string Sound(br key) => LMMonoSingleton<Game42LocManager>.GetInstance().hec(key);
+    static string Sound(SoundKey key) => LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(key);
 
     [Fact]
     public void SeatShowsThePlayerAndItsMarks()
@@ -110,7 +110,7 @@ public class Game42Tests
         Assert.Contains("m_CountdownTxt/Digit0 image: Game42/Num/4", shown);
         Assert.True(On("Card/m_TurnRoot"));
         host.Execute("wait 1");
-        Assert.Contains("audio: " + Sound(br.PLAYER_LAST5S), host.Execute("show"));
+        Assert.Contains("audio: " + Sound(SoundKey.PLAYER_LAST5S), host.Execute("show"));
         host.Execute("wait 1");
         Assert.DoesNotContain("audio: ", host.Execute("show"));
         host.Execute("wait 1.6");
@@ -205,7 +205,7 @@ public class Game42Tests
         hand.BeginDrag(0);
         hand.EndDrag(2);
         Assert.Contains("= [22, 33, 11]", Call(host, "GetDisplayCards"));
-        Assert.Equal(Vector3.zero, hand.gvh(0).transform.localPosition);
+        Assert.Equal(Vector3.zero, hand.GetCardView(0).transform.localPosition);
         Call(host, "SetHoleCards [33,11,22]");
         Assert.Contains("= [22, 33, 11]", Call(host, "GetDisplayCards"));
         Call(host, "SetHoleCards [11,22,44]");

@@ -9,13 +9,13 @@ public static class CommonPrefabs
     public static void Register()
     {
         // The message box: title, text and an OK button with its label.
-        GameObject box = Prefab.Root(mt.zr());
+        GameObject box = Prefab.Root(CommonUI.MessageBoxPageName());
         Prefab.Add<UIMessageBoxPage>(box);
         Prefab.Fill(box);
         Label(box.transform.Find("mOkButton").gameObject, "OK");
         Prefab.Register(box);
 
-        GameObject tips = Prefab.Root(mt.zv());
+        GameObject tips = Prefab.Root(CommonUI.TipsPageName());
         Prefab.Add<UITipsPage>(tips);
         Prefab.Fill(tips);
         Prefab.Register(tips);

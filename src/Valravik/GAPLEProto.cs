@@ -21,7 +21,7 @@ namespace GAPLEProto
         public bool isPlaying;
         public int[] holeCards = new int[0];
         public int[] notHaveDice = new int[0];
-        public jp playerAction;
+        public enTPBetState playerAction;
         public bool willLobby;
         public bool willStandUp;
     }

@@ -5,7 +5,7 @@ using Valravik;
 /// </summary>
 internal class Game42LocManager : LMMonoSingleton<Game42LocManager>
 {
-    internal string hec(br key)
+    internal string GetSoundPath(SoundKey key)
     {
         return LMMonoSingleton<LocManager>.GetInstance().GetString(key);
     }

@@ -27,7 +27,7 @@ namespace Valravik
         internal void SetValue(int value)
         {
             _value = value;
-            m_CardImg.sprite = value < 0 ? UIGame42ResHelper.gxq().GetCardBackSprite() : UIGame42ResHelper.gxq().GetCardSprite(value);
+            m_CardImg.sprite = value < 0 ? UIGame42ResHelper.GetInstance().GetCardBackSprite() : UIGame42ResHelper.GetInstance().GetCardSprite(value);
         }
 
         /// <summary>True when one of the card's two pips is one of the chain's ends.</summary>
@@ -56,7 +56,7 @@ namespace Valravik
             m_EffectImg.gameObject.SetActive(frame >= 0);
             if (frame >= 0)
             {
-                m_EffectImg.sprite = UIGame42ResHelper.gxq().GetEffectSprite(frame);
+                m_EffectImg.sprite = UIGame42ResHelper.GetInstance().GetEffectSprite(frame);
             }
         }
     }

@@ -14,7 +14,7 @@ namespace Valravik
         [SerializeField]
         private Image[] m_Digits;
 
-        internal void grd(int n)
+        internal void SetNumber(int n)
         {
             string digits = n.ToString();
             for (int i = 0; i < m_Digits.Length; i++)

@@ -192,7 +192,7 @@ namespace Valravik
             _data.isPlaying = false;
             _data.holeCards = new int[0];
             _data.notHaveDice = new int[0];
-            _data.playerAction = jp.enTPBetState_WAIT;
+            _data.playerAction = enTPBetState.enTPBetState_WAIT;
             _data.willLobby = false;
             _data.willStandUp = false;
             _headIcon = -1;
@@ -246,7 +246,7 @@ namespace Valravik
                 // Unlike ClearSeat, this sets notHaveDice to null rather than an empty array. The
                 // lack views then receive null on the next Refresh.
                 _data.notHaveDice = null;
-                _data.playerAction = jp.enTPBetState_WAIT;
+                _data.playerAction = enTPBetState.enTPBetState_WAIT;
             }
 
             _isD = false;
@@ -271,15 +271,15 @@ namespace Valravik
             }
             if (m_CardScpH != null)
             {
-                m_CardScpH.gvr();
+                m_CardScpH.ShowTurn();
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gvr();
+                m_CardScpV.ShowTurn();
             }
 
-            float _curTime = oi.heo(time);
-            float _count = oi.heo(count);
+            float _curTime = UIGame42TextHelper.MsToSeconds(time);
+            float _count = UIGame42TextHelper.MsToSeconds(count);
             bool _isPlayedSound = false;
             // Tweens the remaining time from _curTime down to 0 over _curTime seconds. The value
             // passed to the views is therefore the seconds still left. When the time is 0, the
@@ -303,7 +303,7 @@ namespace Valravik
                     if ((_curTime <= 3) && (!_isPlayedSound))
                     {
                         _isPlayedSound = true;
-                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound((LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.PLAYER_LAST5S)));
+                        LMMonoSingleton<SoundManager>.GetInstance().PlaySound((LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundKey.PLAYER_LAST5S)));
                     }
                 }, 0, _curTime).SetEase(Ease.Linear).OnComplete(() =>
                 {
@@ -317,18 +317,18 @@ namespace Valravik
                     }
                     if (m_CardScpH != null)
                     {
-                        m_CardScpH.gvq();
-                        m_CardScpH.gvs();
+                        m_CardScpH.HideTurn();
+                        m_CardScpH.CancelDrag();
                     }
                     if (m_CardScpV != null)
                     {
-                        m_CardScpV.gvq();
-                        m_CardScpV.gvs();
+                        m_CardScpV.HideTurn();
+                        m_CardScpV.CancelDrag();
                     }
 
                     // The same sound key is used with PlaySound above and StopSound here, so the sound started
                     // in the update callback is paired with this call when time runs out.
-                    LMMonoSingleton<SoundManager>.GetInstance().StopSound((LMMonoSingleton<Game42LocManager>.GetInstance().hec(br.PLAYER_LAST5S)));
+                    LMMonoSingleton<SoundManager>.GetInstance().StopSound((LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundKey.PLAYER_LAST5S)));
                 });
         }
 
@@ -336,19 +336,19 @@ namespace Valravik
         /// <summary>
         /// 增加一张牌准备发出
         /// </summary>
-        internal void AddReadyCard(UIWhirlScp.a at)
+        internal void AddReadyCard(UIWhirlScp.Direction at)
         {
-            if (at == UIWhirlScp.a.Horizontal)
+            if (at == UIWhirlScp.Direction.Horizontal)
             {
-                m_CardScpH.gul();
+                m_CardScpH.AddReadyCard();
             }
             else
             {
-                m_CardScpV.gul();
+                m_CardScpV.AddReadyCard();
             }
         }
 
-        internal void PrepareCard(UIWhirlScp.a at)
+        internal void PrepareCard(UIWhirlScp.Direction at)
         {
             AddReadyCard(at);
         }
@@ -356,8 +356,8 @@ namespace Valravik
         private void FlyCard(UIGame42PlayerCard card, int index, Transform targetPos)
         {
             // The own seat flies the real card at this index. Other seats use the one view from
-            // gvi() because their faces are hidden.
-            var _icardtmp = this._isMySeat ? card.gvh(index) : card.gvi();
+            // GetBackCard() because their faces are hidden.
+            var _icardtmp = this._isMySeat ? card.GetCardView(index) : card.GetBackCard();
             if (_icardtmp == null)
                 return;
             // The card is briefly parented to the target to put it exactly on the target's
@@ -381,8 +381,8 @@ namespace Valravik
             // together. The count becomes index + 1 because index is zero-based.
             _flycardTwLst.Add(_icardtmp.transform.DOScale(Vector3.one, 0.12f).OnComplete(() =>
             {
-                card.gvj();
-                card.gva(index + 1);
+                card.SettleAll();
+                card.ShowDealtCards(index + 1);
                 this.SetCardCount(index + 1);
             }));
         }
@@ -415,11 +415,11 @@ namespace Valravik
         {
             if (m_CardScpH != null)
             {
-                m_CardScpH.gve(count);
+                m_CardScpH.SetCardCount(count);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gve(count);
+                m_CardScpV.SetCardCount(count);
             }
             _data.cardCount = count;
         }
@@ -437,11 +437,11 @@ namespace Valravik
             int[] _tmp = new int[] { };
             if (m_CardScpH != null)
             {
-                m_CardScpH.guz(_tmp);
+                m_CardScpH.SetFaces(_tmp);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.guz(_tmp);
+                m_CardScpV.SetFaces(_tmp);
             }
         }
 
@@ -479,11 +479,11 @@ namespace Valravik
 
                 if (m_CardScpH != null)
                 {
-                    m_CardScpH.gvf(_tmp);
+                    m_CardScpH.RemoveCardAt(_tmp);
                 }
                 if (m_CardScpV != null)
                 {
-                    m_CardScpV.gvf(_tmp);
+                    m_CardScpV.RemoveCardAt(_tmp);
                 }
             }
         }
@@ -502,11 +502,11 @@ namespace Valravik
             this.RefreshHand();
             if (m_CardScpH != null)
             {
-                m_CardScpH.gvk();
+                m_CardScpH.OnOrderSynced();
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gvk();
+                m_CardScpV.OnOrderSynced();
             }
         }
 
@@ -552,7 +552,7 @@ namespace Valravik
             UIGame42Card[] _card = new UIGame42Card[2];
 
             // Other seats have no display list. Index 0 is used, and both orientations return the
-            // single view from gvi().
+            // single view from GetBackCard().
             var _tmp = _isMySeat ? _cardDisplayLst.FindIndex(
                 (int b) =>
                 {
@@ -562,7 +562,7 @@ namespace Valravik
 
             if (m_CardScpH != null)
             {
-                _card[0] = !_isMySeat ? m_CardScpH.gvi() : (_tmp == -1) ? null : m_CardScpH.gvh(_tmp);
+                _card[0] = !_isMySeat ? m_CardScpH.GetBackCard() : (_tmp == -1) ? null : m_CardScpH.GetCardView(_tmp);
             }
             else
             {
@@ -571,7 +571,7 @@ namespace Valravik
 
             if (m_CardScpV != null)
             {
-                _card[1] = !_isMySeat ? m_CardScpV.gvi() : (_tmp == -1) ? null : m_CardScpV.gvh(_tmp);
+                _card[1] = !_isMySeat ? m_CardScpV.GetBackCard() : (_tmp == -1) ? null : m_CardScpV.GetCardView(_tmp);
             }
             else
             {
@@ -656,11 +656,11 @@ namespace Valravik
         {
             if (m_CardScpH != null)
             {
-                m_CardScpH.gvd(enabled);
+                m_CardScpH.SetCardsEnabled(enabled);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gvd(enabled);
+                m_CardScpV.SetCardsEnabled(enabled);
             }
         }
 
@@ -729,22 +729,22 @@ namespace Valravik
             {
                 if (m_CardScpH != null)
                 {
-                    m_CardScpH.gvl(false, -1, -1);
+                    m_CardScpH.SetHint(false, -1, -1);
                 }
                 if (m_CardScpV != null)
                 {
-                    m_CardScpV.gvl(false, -1, -1);
+                    m_CardScpV.SetHint(false, -1, -1);
                 }
             }
             else
             {
                 if (m_CardScpH != null)
                 {
-                    m_CardScpH.gvm(cards);
+                    m_CardScpH.ShowOpenCards(cards);
                 }
                 if (m_CardScpV != null)
                 {
-                    m_CardScpV.gvm(cards);
+                    m_CardScpV.ShowOpenCards(cards);
                 }
             }
         }
@@ -755,22 +755,22 @@ namespace Valravik
             {
                 if (m_CardScpH != null)
                 {
-                    m_CardScpH.gvl(false, -1, -1);
+                    m_CardScpH.SetHint(false, -1, -1);
                 }
                 if (m_CardScpV != null)
                 {
-                    m_CardScpV.gvl(false, -1, -1);
+                    m_CardScpV.SetHint(false, -1, -1);
                 }
             }
             else
             {
                 if (m_CardScpH != null)
                 {
-                    m_CardScpH.gvm(cards);
+                    m_CardScpH.ShowOpenCards(cards);
                 }
                 if (m_CardScpV != null)
                 {
-                    m_CardScpV.gvm(cards);
+                    m_CardScpV.ShowOpenCards(cards);
                 }
             }
         }
@@ -812,7 +812,7 @@ namespace Valravik
                     //头像
                     m_UIScpH.ShowWait(!_data.isPlaying && _isMySeat);
                     // A seat that is not playing is drawn with a gray avatar tint.
-                    m_UIScpH.SetHead(mt.bax(_headIcon), _data.isPlaying ? Color.white : Color.gray);
+                    m_UIScpH.SetHead(CommonUI.GetHeadSprite(_headIcon), _data.isPlaying ? Color.white : Color.gray);
 
                 }
                 m_UIScpH.SetCountdown(0, 0);
@@ -829,7 +829,7 @@ namespace Valravik
                     m_UIScpV.SetChips(_data.totalJetton);
                     //头像
                     m_UIScpV.ShowWait(!_data.isPlaying && _isMySeat);
-                    m_UIScpV.SetHead(mt.bax(_headIcon), _data.isPlaying ? Color.white : Color.gray);
+                    m_UIScpV.SetHead(CommonUI.GetHeadSprite(_headIcon), _data.isPlaying ? Color.white : Color.gray);
 
                 }
                 m_UIScpV.SetCountdown(0, 0);
@@ -841,23 +841,23 @@ namespace Valravik
 
             if (m_CardScpH != null)
             {
-                m_CardScpH.guy(_isMySeat, _data.isPlaying);
-                m_CardScpH.gve(_data.cardCount);
+                m_CardScpH.SetSeatMode(_isMySeat, _data.isPlaying);
+                m_CardScpH.SetCardCount(_data.cardCount);
             }
 
             if (m_CardScpV != null)
             {
-                m_CardScpV.guy(_isMySeat, _data.isPlaying);
-                m_CardScpV.gve(_data.cardCount);
+                m_CardScpV.SetSeatMode(_isMySeat, _data.isPlaying);
+                m_CardScpV.SetCardCount(_data.cardCount);
             }
 
             if (m_LackScpH != null)
             {
-                m_LackScpH.gvx(_data.notHaveDice);
+                m_LackScpH.SetLack(_data.notHaveDice);
             }
             if (m_LackScpV != null)
             {
-                m_LackScpV.gvx(_data.notHaveDice);
+                m_LackScpV.SetLack(_data.notHaveDice);
             }
         }
 
@@ -886,21 +886,21 @@ namespace Valravik
             // whose display list is empty, keep the count they hold.
             if (m_CardScpH != null)
             {
-                m_CardScpH.gux();
-                m_CardScpH.gvj();
-                m_CardScpH.gvs();
-                // Passes the fixed value 7 to gvo. PlayCardsEffect passes the wave position to gvo
+                m_CardScpH.ShowAllCards();
+                m_CardScpH.SettleAll();
+                m_CardScpH.CancelDrag();
+                // Passes the fixed value 7 to EndEffectBefore. PlayCardsEffect passes the wave position to EndEffectBefore
                 // on each step.
-                m_CardScpH.gvo(7);
-                m_CardScpH.gve(_data.cardCount);
+                m_CardScpH.EndEffectBefore(7);
+                m_CardScpH.SetCardCount(_data.cardCount);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gux();
-                m_CardScpV.gvj();
-                m_CardScpV.gvs();
-                m_CardScpV.gvo(7);
-                m_CardScpV.gve(_data.cardCount);
+                m_CardScpV.ShowAllCards();
+                m_CardScpV.SettleAll();
+                m_CardScpV.CancelDrag();
+                m_CardScpV.EndEffectBefore(7);
+                m_CardScpV.SetCardCount(_data.cardCount);
             }
             if (m_UIScpH != null)
             {
@@ -1152,13 +1152,13 @@ namespace Valravik
             SetCardsEnabled(true);
             if (m_CardScpH != null)
             {
-                m_CardScpH.gvn();
-                m_CardScpH.gvq();
+                m_CardScpH.HideOpenCards();
+                m_CardScpH.HideTurn();
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gvn();
-                m_CardScpV.gvq();
+                m_CardScpV.HideOpenCards();
+                m_CardScpV.HideTurn();
             }
         }
 
@@ -1198,18 +1198,18 @@ namespace Valravik
 
             if (m_CardScpH != null)
             {
-                m_CardScpH.guy(_isMySeat, _data.isPlaying);
-                m_CardScpH.guz(_cardDisplayLst.ToArray());
-                m_CardScpH.gvc(_data.cardCount);
-                m_CardScpH.gvg();
+                m_CardScpH.SetSeatMode(_isMySeat, _data.isPlaying);
+                m_CardScpH.SetFaces(_cardDisplayLst.ToArray());
+                m_CardScpH.SetHandCount(_data.cardCount);
+                m_CardScpH.LayoutSlots();
             }
 
             if (m_CardScpV != null)
             {
-                m_CardScpV.guy(_isMySeat, _data.isPlaying);
-                m_CardScpV.guz(_cardDisplayLst.ToArray());
-                m_CardScpV.gvc(_data.cardCount);
-                m_CardScpV.gvg();
+                m_CardScpV.SetSeatMode(_isMySeat, _data.isPlaying);
+                m_CardScpV.SetFaces(_cardDisplayLst.ToArray());
+                m_CardScpV.SetHandCount(_data.cardCount);
+                m_CardScpV.LayoutSlots();
             }
         }
 
@@ -1357,7 +1357,7 @@ namespace Valravik
             // first.
             yield return null;
 
-            var _tmp_it = UIGame42ResHelper.gxq().gxu();
+            var _tmp_it = UIGame42ResHelper.GetInstance().GetEffectFrames();
             // Diagonal wave over the hand. Each step moves the window of effect frames one card to
             // the right. There are cards.Length + frame count steps, each 0.02 s apart. Example: 3
             // frames and 2 cards give 5 steps. At the step where num=2 and negative=0, card 0 gets
@@ -1375,23 +1375,23 @@ namespace Valravik
                         var _tmpid = _tmp_it[num - i];
                         if (m_CardScpH != null)
                         {
-                            m_CardScpH.gvp(i, _tmpid);
+                            m_CardScpH.SetEffectFrame(i, _tmpid);
                         }
                         if (m_CardScpV != null)
                         {
-                            m_CardScpV.gvp(i, _tmpid);
+                            m_CardScpV.SetEffectFrame(i, _tmpid);
                         }
                     }
                 }
                 if (m_CardScpH != null)
                 {
-                    m_CardScpH.gvo(negative);
-                    m_CardScpH.gvb(negative);
+                    m_CardScpH.EndEffectBefore(negative);
+                    m_CardScpH.RaiseWaveFront(negative);
                 }
                 if (m_CardScpV != null)
                 {
-                    m_CardScpV.gvo(negative);
-                    m_CardScpV.gvb(negative);
+                    m_CardScpV.EndEffectBefore(negative);
+                    m_CardScpV.RaiseWaveFront(negative);
                 }
                 yield return new WaitForSeconds(0.02F);
             }
@@ -1407,11 +1407,11 @@ namespace Valravik
             int[] _tmp = new int[] { };
             if (m_CardScpH != null)
             {
-                m_CardScpH.guz(_tmp);
+                m_CardScpH.SetFaces(_tmp);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.guz(_tmp);
+                m_CardScpV.SetFaces(_tmp);
             }
         }
 
@@ -1423,11 +1423,11 @@ namespace Valravik
         {
             if (m_LackScpH != null)
             {
-                m_LackScpH.gvx(lack);
+                m_LackScpH.SetLack(lack);
             }
             if (m_LackScpV != null)
             {
-                m_LackScpV.gvx(lack);
+                m_LackScpV.SetLack(lack);
             }
             // The lack array is stored by reference, so later changes by the caller also change
             // this seat's data.
@@ -1438,11 +1438,11 @@ namespace Valravik
         {
             if (m_LackScpH != null)
             {
-                m_LackScpH.gvx(lack);
+                m_LackScpH.SetLack(lack);
             }
             if (m_LackScpV != null)
             {
-                m_LackScpV.gvx(lack);
+                m_LackScpV.SetLack(lack);
             }
 
             _data.notHaveDice = lack;
@@ -1455,11 +1455,11 @@ namespace Valravik
 
             if (m_CardScpH != null)
             {
-                m_CardScpH.gvl(show, head, tail);
+                m_CardScpH.SetHint(show, head, tail);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gvl(show, head, tail);
+                m_CardScpV.SetHint(show, head, tail);
             }
         }
 
@@ -1470,31 +1470,31 @@ namespace Valravik
 
             if (m_CardScpH != null)
             {
-                m_CardScpH.gvl(show, head, tail);
+                m_CardScpH.SetHint(show, head, tail);
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.gvl(show, head, tail);
+                m_CardScpV.SetHint(show, head, tail);
             }
         }
 
-        internal void ShowReadyFor(UIWhirlScp.a at)
+        internal void ShowReadyFor(UIWhirlScp.Direction at)
         {
             // Only the orientation passed in shows the ready mark. The other orientation is left
             // as it is.
-            if (m_UIScpH != null && at == UIWhirlScp.a.Horizontal)
+            if (m_UIScpH != null && at == UIWhirlScp.Direction.Horizontal)
                 m_UIScpH.PlayHeadExplosion();
 
-            if (m_UIScpV != null && at == UIWhirlScp.a.Vertical)
+            if (m_UIScpV != null && at == UIWhirlScp.Direction.Vertical)
                 m_UIScpV.PlayHeadExplosion();
         }
 
-        internal void ShowReady(UIWhirlScp.a at)
+        internal void ShowReady(UIWhirlScp.Direction at)
         {
-            if (m_UIScpH != null && at == UIWhirlScp.a.Horizontal)
+            if (m_UIScpH != null && at == UIWhirlScp.Direction.Horizontal)
                 m_UIScpH.PlayHeadExplosion();
 
-            if (m_UIScpV != null && at == UIWhirlScp.a.Vertical)
+            if (m_UIScpV != null && at == UIWhirlScp.Direction.Vertical)
                 m_UIScpV.PlayHeadExplosion();
         }
         #endregion
@@ -1505,11 +1505,11 @@ namespace Valravik
             if (m_TalkScpH != null)
             {
                 // Both orientations use the same resource value from the helper for the bubble.
-                m_TalkScpH.gvz(show, text, UIGame42ResHelper.gxq().gxt());
+                m_TalkScpH.Show(show, text, UIGame42ResHelper.GetInstance().GetTalkBubbleSprite());
             }
             if (m_TalkScpV != null)
             {
-                m_TalkScpV.gvz(show, text, UIGame42ResHelper.gxq().gxt());
+                m_TalkScpV.Show(show, text, UIGame42ResHelper.GetInstance().GetTalkBubbleSprite());
             }
         }
 
@@ -1535,12 +1535,12 @@ namespace Valravik
             if (m_CardScpH != null)
             {
                 // Each child card script is told its orientation once, before any dealing uses it.
-                m_CardScpH.Init(UIWhirlScp.a.Horizontal);
+                m_CardScpH.Init(UIWhirlScp.Direction.Horizontal);
                 m_CardScpH.onDragEndCardSync += OnDragEndCardSync;
             }
             if (m_CardScpV != null)
             {
-                m_CardScpV.Init(UIWhirlScp.a.Vertical);
+                m_CardScpV.Init(UIWhirlScp.Direction.Vertical);
                 m_CardScpV.onDragEndCardSync += OnDragEndCardSync;
             }
         }
@@ -1552,7 +1552,7 @@ namespace Valravik
         private void OnHeadClick()
         {
             // Opens the profile with the values cached on this seat. _data must be set.
-            UIGame42ProfilePage.gxf(_headIcon, _data.playerNickName, _data.totalJetton, _data.allPacketJetton, _isMySeat);
+            UIGame42ProfilePage.Open(_headIcon, _data.playerNickName, _data.totalJetton, _data.allPacketJetton, _isMySeat);
         }
 
         internal void SetHeadIcon(int icon)
@@ -1587,7 +1587,7 @@ namespace Valravik
         {
             // The first argument is the fixed value 1, and the seat's ChairId is passed with it.
             // ChairId is -1 when no data is set.
-            UIGame42Root.gyu().hai(1, ChairId);
+            UIGame42Root.GetInstance().RequestSitDown(1, ChairId);
         }
         #endregion
     }

@@ -44,7 +44,7 @@ namespace Valravik
 
         private List<UIGame42Card> _cards = new List<UIGame42Card>();
         private int[] _faces = new int[0];
-        private UIWhirlScp.a _at = UIWhirlScp.a.Horizontal;
+        private UIWhirlScp.Direction _at = UIWhirlScp.Direction.Horizontal;
         private bool _isMySeat;
         private bool _enabled = true;
         private bool _hintShow;
@@ -54,20 +54,20 @@ namespace Valravik
         private int _dragIndex = -1;
 
         /// <summary>The layout decides the hand's direction: a row across, or a column down.</summary>
-        internal void Init(UIWhirlScp.a at)
+        internal void Init(UIWhirlScp.Direction at)
         {
             _at = at;
-            gvg();
+            LayoutSlots();
         }
 
         /// <summary>Adds one card ready to be dealt: a hidden view at the end of the hand.</summary>
-        internal void gul()
+        internal void AddReadyCard()
         {
             AddView(false);
         }
 
         /// <summary>The deal is cut short: every view of the hand shows.</summary>
-        internal void gux()
+        internal void ShowAllCards()
         {
             foreach (var card in _cards)
             {
@@ -79,19 +79,19 @@ namespace Valravik
         /// The own seat shows its hand. Another seat holds no hand views: it shows the stack of
         /// backs while it plays.
         /// </summary>
-        internal void guy(bool isMySeat, bool isPlaying)
+        internal void SetSeatMode(bool isMySeat, bool isPlaying)
         {
             _isMySeat = isMySeat;
             m_HandRoot.gameObject.SetActive(isMySeat);
             m_BackRoot.SetActive(!isMySeat && isPlaying);
             if (!isMySeat)
             {
-                gvc(0);
+                SetHandCount(0);
             }
         }
 
         /// <summary>The hand's faces in display order; views past the end show backs (all of them for an empty array).</summary>
-        internal void guz(int[] cards)
+        internal void SetFaces(int[] cards)
         {
             _faces = cards;
             for (int i = 0; i < _cards.Count; i++)
@@ -101,7 +101,7 @@ namespace Valravik
         }
 
         /// <summary>count cards have been dealt: the first count views show, the ready ones after them stay hidden.</summary>
-        internal void gva(int count)
+        internal void ShowDealtCards(int count)
         {
             for (int i = 0; i < _cards.Count; i++)
             {
@@ -110,7 +110,7 @@ namespace Valravik
         }
 
         /// <summary>The wave's front: the card at front is lifted, the others sit in their slots.</summary>
-        internal void gvb(int front)
+        internal void RaiseWaveFront(int front)
         {
             var views = Views();
             for (int i = 0; i < views.Count; i++)
@@ -120,7 +120,7 @@ namespace Valravik
         }
 
         /// <summary>The hand holds count views: new ones show with their faces, extra ones at the end go.</summary>
-        internal void gvc(int count)
+        internal void SetHandCount(int count)
         {
             while (_cards.Count < count)
             {
@@ -133,7 +133,7 @@ namespace Valravik
         }
 
         /// <summary>Enabled cards can be dragged; disabled ones are drawn grey.</summary>
-        internal void gvd(bool enabled)
+        internal void SetCardsEnabled(bool enabled)
         {
             _enabled = enabled;
             foreach (var card in _cards)
@@ -143,14 +143,14 @@ namespace Valravik
         }
 
         /// <summary>The card count; another seat's stack shows its top back while it has cards.</summary>
-        internal void gve(int count)
+        internal void SetCardCount(int count)
         {
             m_CountTxt.text = count.ToString();
             m_BackCard.gameObject.SetActive(count > 0);
         }
 
         /// <summary>Removes the view at index; the ones after it move up a slot.</summary>
-        internal void gvf(int index)
+        internal void RemoveCardAt(int index)
         {
             if (index < 0 || index >= _cards.Count)
                 return;
@@ -159,22 +159,22 @@ namespace Valravik
             {
                 _faces = _faces.Where((card, i) => i != index).ToArray();
             }
-            gvg();
+            LayoutSlots();
         }
 
         /// <summary>Lays the slots out in display order.</summary>
-        internal void gvg()
+        internal void LayoutSlots()
         {
             for (int i = 0; i < _cards.Count; i++)
             {
                 Transform slot = _cards[i].transform.parent;
                 slot.name = "Slot" + i;
-                slot.localPosition = _at == UIWhirlScp.a.Horizontal ? new Vector3(i * m_Spacing, 0f, 0f) : new Vector3(0f, -i * m_Spacing, 0f);
+                slot.localPosition = _at == UIWhirlScp.Direction.Horizontal ? new Vector3(i * m_Spacing, 0f, 0f) : new Vector3(0f, -i * m_Spacing, 0f);
             }
         }
 
         /// <summary>The own hand's view at index, or null.</summary>
-        internal UIGame42Card gvh(int index)
+        internal UIGame42Card GetCardView(int index)
         {
             if (index < 0 || index >= _cards.Count)
                 return null;
@@ -182,13 +182,13 @@ namespace Valravik
         }
 
         /// <summary>Another seat's one back card, on top of its stack.</summary>
-        internal UIGame42Card gvi()
+        internal UIGame42Card GetBackCard()
         {
             return m_BackCard;
         }
 
         /// <summary>Every view back in its slot (a flight cut short leaves one on its way).</summary>
-        internal void gvj()
+        internal void SettleAll()
         {
             foreach (var card in _cards)
             {
@@ -198,7 +198,7 @@ namespace Valravik
         }
 
         /// <summary>The hand took a new order: the hint marks follow the cards, and the dragged card is back in its slot.</summary>
-        internal void gvk()
+        internal void OnOrderSynced()
         {
             ShowHints();
             foreach (var card in _cards)
@@ -211,7 +211,7 @@ namespace Valravik
         /// Hints the cards that fit the chain's ends: a card fits when one of its pips is the head
         /// or the tail; on an empty chain (both ends below 0) every card fits.
         /// </summary>
-        internal void gvl(bool show, int head, int tail)
+        internal void SetHint(bool show, int head, int tail)
         {
             _hintShow = show;
             _hintHead = head;
@@ -220,7 +220,7 @@ namespace Valravik
         }
 
         /// <summary>Another seat's cards, shown open in the place of its stack.</summary>
-        internal void gvm(int[] cards)
+        internal void ShowOpenCards(int[] cards)
         {
             _openCount = Mathf.Min(cards.Length, m_OpenCards.Length);
             m_BackRoot.SetActive(false);
@@ -236,14 +236,14 @@ namespace Valravik
         }
 
         /// <summary>Hides the open cards.</summary>
-        internal void gvn()
+        internal void HideOpenCards()
         {
             _openCount = 0;
             m_OpenRoot.SetActive(false);
         }
 
         /// <summary>The wave has passed the cards before passed: their effect ends.</summary>
-        internal void gvo(int passed)
+        internal void EndEffectBefore(int passed)
         {
             var views = Views();
             for (int i = 0; i < views.Count && i < passed; i++)
@@ -253,7 +253,7 @@ namespace Valravik
         }
 
         /// <summary>The card at index shows the effect's frame.</summary>
-        internal void gvp(int index, int frame)
+        internal void SetEffectFrame(int index, int frame)
         {
             var views = Views();
             if (index >= 0 && index < views.Count)
@@ -263,19 +263,19 @@ namespace Valravik
         }
 
         /// <summary>The seat's countdown is over: the turn frame goes.</summary>
-        internal void gvq()
+        internal void HideTurn()
         {
             m_TurnRoot.SetActive(false);
         }
 
         /// <summary>The seat's countdown starts: the turn frame shows.</summary>
-        internal void gvr()
+        internal void ShowTurn()
         {
             m_TurnRoot.SetActive(true);
         }
 
         /// <summary>Time is up: a card being dragged goes back to its slot, the order unchanged.</summary>
-        internal void gvs()
+        internal void CancelDrag()
         {
             if (_dragIndex < 0)
                 return;
@@ -301,7 +301,7 @@ namespace Valravik
         /// <summary>
         /// The dragged card is dropped on the slot at index (the card's drag end): the hand's new
         /// order goes to onDragEndCardSync. The card stays lifted until the seat has taken the
-        /// order (gvk).
+        /// order (OnOrderSynced).
         /// </summary>
         internal void EndDrag(int index)
         {
@@ -328,7 +328,7 @@ namespace Valravik
             card.SetValue(index < _faces.Length ? _faces[index] : -1);
             card.SetEnabled(_enabled);
             card.gameObject.SetActive(show);
-            gvg();
+            LayoutSlots();
         }
 
         private void RemoveView(int index)
@@ -358,7 +358,7 @@ namespace Valravik
 
         private Vector3 Raise()
         {
-            return _at == UIWhirlScp.a.Horizontal ? new Vector3(0f, RAISE, 0f) : new Vector3(RAISE, 0f, 0f);
+            return _at == UIWhirlScp.Direction.Horizontal ? new Vector3(0f, RAISE, 0f) : new Vector3(RAISE, 0f, 0f);
         }
 
         private static void Settle(Transform card)

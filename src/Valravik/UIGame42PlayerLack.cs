@@ -13,7 +13,7 @@ namespace Valravik
         private Image[] m_DiceMarks;
 
         /// <summary>Shows the marks of the lacked pips only; null shows none.</summary>
-        internal void gvx(int[] lack)
+        internal void SetLack(int[] lack)
         {
             for (int i = 0; i < m_DiceMarks.Length; i++)
             {

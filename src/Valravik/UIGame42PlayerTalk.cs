@@ -13,7 +13,7 @@ namespace Valravik
         [SerializeField]
         private Text m_TalkTxt;
 
-        internal void gvz(bool show, string text, Sprite bubble)
+        internal void Show(bool show, string text, Sprite bubble)
         {
             m_BubbleImg.gameObject.SetActive(show);
             if (show)

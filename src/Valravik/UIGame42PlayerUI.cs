@@ -81,7 +81,7 @@ namespace Valravik {
 		}
 		private void HandleNoSeatBtnClick ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onNoSeatBtnClick != null) {
 				onNoSeatBtnClick.Invoke ();
 				}
@@ -100,9 +100,9 @@ namespace Valravik {
 				long.TryParse (m_ChipsTxt.text.Replace (",", string.Empty), out current);
 				// When the tween finishes, the final value is written exactly, so the label ends
 				// on the target even if the tweened steps were rounded.
-				_chipsTxtJumpTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete (oi.hen (m_ChipsTxt, current, chips, true), ( delegate () {
+				_chipsTxtJumpTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete (UIGame42TextHelper.CountNumber (m_ChipsTxt, current, chips, true), ( delegate () {
 					this._chipsTxtJumpTw = null;
-					oi.hek (this.m_ChipsTxt, chips, true, 22) ;
+					UIGame42TextHelper.SetNumber (this.m_ChipsTxt, chips, true, 22) ;
 					}));
 				}
 		}
@@ -116,9 +116,9 @@ namespace Valravik {
 				// The start value is read back from the displayed text with commas removed. If it
 				// does not parse, the count starts from 0.
 				long.TryParse (m_ChipsTxt.text.Replace (",", string.Empty), out current);
-				_chipsTxtJumpTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete (oi.hen (m_ChipsTxt, current, chips, true), ( delegate () {
+				_chipsTxtJumpTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete (UIGame42TextHelper.CountNumber (m_ChipsTxt, current, chips, true), ( delegate () {
 					this._chipsTxtJumpTw = null;
-					oi.hek (this.m_ChipsTxt, chips, true, 22) ;
+					UIGame42TextHelper.SetNumber (this.m_ChipsTxt, chips, true, 22) ;
 					}));
 				}
 		}
@@ -176,7 +176,7 @@ namespace Valravik {
 		internal void SetChips (long chips)
 		{
 			if (m_ChipsTxt != null) {
-				oi.hek (m_ChipsTxt, chips, true, 22);
+				UIGame42TextHelper.SetNumber (m_ChipsTxt, chips, true, 22);
 				}
 		}
 		internal Image[] GetFlyChipImages ()
@@ -188,14 +188,14 @@ namespace Valravik {
 			for (int idx = 0; idx < m_FlyChips.Length; idx++) {
 				m_FlyChips [idx].gameObject.SetActive (true);
 				// Each fly chip needs a UISpriteAnimation component.
-				m_FlyChips [idx].GetComponent<UISpriteAnimation> ().cds(true);
+				m_FlyChips [idx].GetComponent<UISpriteAnimation> ().Play(true);
 				}
 		}
 		internal void PlayFlyChips ()
 		{
 			for (int i = 0; i < m_FlyChips.Length; i++) {
 				m_FlyChips [i].gameObject.SetActive (true);
-				m_FlyChips [i].GetComponent<UISpriteAnimation> ().cds(true);
+				m_FlyChips [i].GetComponent<UISpriteAnimation> ().Play(true);
 				}
 		}
 		internal void StopHeadExplosion ()
@@ -311,7 +311,7 @@ namespace Valravik {
 		internal void SetChipsText (long chips)
 		{
 			if (m_ChipsTxt != null) {
-				oi.hek (m_ChipsTxt, chips, true, 22);
+				UIGame42TextHelper.SetNumber (m_ChipsTxt, chips, true, 22);
 				}
 		}
 		internal void SetWillLobbyVisible (bool visible)
@@ -345,7 +345,7 @@ namespace Valravik {
 				shownCol.a = 1f;
 				hiddenCol = baseCol;
 				hiddenCol.a = 0f;
-				oi.hel (m_ChipsWinTxt, text, 32);
+				UIGame42TextHelper.SetText (m_ChipsWinTxt, text, 32);
 				// Timeline: fade in 0.25s, rise from y=-44 to 44 over 1.5s, hold 0.5s, fade out
 				// 0.25s, for 2.5s in all. Then the text is cleared.
 				m_ChipsWinTxt.rectTransform.anchoredPosition = new Vector2 (0f, -44f);
@@ -362,7 +362,7 @@ namespace Valravik {
 			if (m_RobortCancelBtn != null) {
 				m_RobortCancelBtn.enabled = false;
 				}
-			UIGame42Root.gyu ().hal ();
+			UIGame42Root.GetInstance ().RequestCancelRobot ();
 		}
 		internal void ShowDRoot (bool visible)
 		{
@@ -395,7 +395,7 @@ namespace Valravik {
 				// example, 2.3 shows 3 and 0.1 shows 1.
 				seconds = Mathf.CeilToInt (remain);
 				if (m_CountdownTxt != null) {
-					m_CountdownTxt.grd (seconds);
+					m_CountdownTxt.SetNumber (seconds);
 					}
 				}
 		}
@@ -441,7 +441,7 @@ namespace Valravik {
 		}
 		private void OnHeadBtnClicked ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onHeadBtnClick != null) {
 				onHeadBtnClick.Invoke ();
 				}
@@ -455,12 +455,12 @@ namespace Valravik {
 		internal void SetNickname (string nickname)
 		{
 			if (m_NicknameTxt != null) {
-				oi.hel (m_NicknameTxt, nickname, 24);
+				UIGame42TextHelper.SetText (m_NicknameTxt, nickname, 24);
 				}
 		}
 		private void HandleHeadBtnClick ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onHeadBtnClick != null) {
 				onHeadBtnClick.Invoke ();
 				}
@@ -473,7 +473,7 @@ namespace Valravik {
 		}
 		private void OnNoSeatBtnClicked ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().hec(br.CLICK));
+			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onNoSeatBtnClick != null) {
 				onNoSeatBtnClick.Invoke ();
 				}
@@ -513,7 +513,7 @@ namespace Valravik {
 				shownCol.a = 1f;
 				hiddenCol = baseCol;
 				hiddenCol.a = 0f;
-				oi.hel (m_ChipsWinTxt, text, 32);
+				UIGame42TextHelper.SetText (m_ChipsWinTxt, text, 32);
 				// Runs 0.25 + 1.5 + 0.5 + 0.25 = 2.5s before the text is cleared.
 				m_ChipsWinTxt.rectTransform.anchoredPosition = new Vector2 (0f, -44f);
 				m_ChipsWinTxt.color = hiddenCol;
@@ -577,7 +577,7 @@ namespace Valravik {
 		{
 			if (m_SeatNumTxt != null) {
 				// The seat index is zero-based and shown one-based, so seat 0 displays as 1.
-				oi.hek (m_SeatNumTxt, seat + 1, false, 30);
+				UIGame42TextHelper.SetNumber (m_SeatNumTxt, seat + 1, false, 30);
 				}
 		}
 		internal void SetHeadColor (Color color)
@@ -620,7 +620,7 @@ namespace Valravik {
 		{
 			if (m_SeatNumTxt != null) {
 				// Zero-based index shown as one-based.
-				oi.hek (m_SeatNumTxt, seat + 1, false, 30);
+				UIGame42TextHelper.SetNumber (m_SeatNumTxt, seat + 1, false, 30);
 				}
 		}
 		internal void SetRobotVisible (bool visible, bool isPlayer)
@@ -653,7 +653,7 @@ namespace Valravik {
 			if (m_RobortCancelBtn != null) {
 				m_RobortCancelBtn.enabled = false;
 				}
-			UIGame42Root.gyu ().hal ();
+			UIGame42Root.GetInstance ().RequestCancelRobot ();
 		}
 		internal void ShowPass (bool visible)
 		{
@@ -692,7 +692,7 @@ namespace Valravik {
 				// Rounded up. For example, remain 2.3 shows 3 and remain 0.1 shows 1.
 				seconds = Mathf.CeilToInt (remain);
 				if (m_CountdownTxt != null) {
-					m_CountdownTxt.grd (seconds);
+					m_CountdownTxt.SetNumber (seconds);
 					}
 				}
 		}
@@ -745,7 +745,7 @@ namespace Valravik {
 		internal void SetNicknameText (string nickname)
 		{
 			if (m_NicknameTxt != null) {
-				oi.hel (m_NicknameTxt, nickname, 24);
+				UIGame42TextHelper.SetText (m_NicknameTxt, nickname, 24);
 				}
 		}
 		internal void SetMySeatLayout (bool isMySeat)

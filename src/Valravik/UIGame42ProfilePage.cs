@@ -25,7 +25,7 @@ namespace Valravik
         private Button m_CloseBtn;
 
         /// <summary>Opens the profile page and shows the seat's values on it.</summary>
-        internal static void gxf(int headIcon, string nickName, long totalJetton, long allPacketJetton, bool isMySeat)
+        internal static void Open(int headIcon, string nickName, long totalJetton, long allPacketJetton, bool isMySeat)
         {
             GameObject page = GameCommon.OpenUI(PAGE_NAME, false);
             if (page == null)
@@ -40,10 +40,10 @@ namespace Valravik
 
         private void Show(int headIcon, string nickName, long totalJetton, long allPacketJetton, bool isMySeat)
         {
-            m_HeadImg.sprite = mt.bax(headIcon);
-            oi.hel(m_NicknameTxt, nickName, 24);
-            oi.hek(m_TotalJettonTxt, totalJetton, true, 22);
-            oi.hek(m_PacketJettonTxt, allPacketJetton, true, 22);
+            m_HeadImg.sprite = CommonUI.GetHeadSprite(headIcon);
+            UIGame42TextHelper.SetText(m_NicknameTxt, nickName, 24);
+            UIGame42TextHelper.SetNumber(m_TotalJettonTxt, totalJetton, true, 22);
+            UIGame42TextHelper.SetNumber(m_PacketJettonTxt, allPacketJetton, true, 22);
             m_MySeatRoot.SetActive(isMySeat);
         }
 

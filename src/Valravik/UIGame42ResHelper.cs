@@ -13,7 +13,7 @@ namespace Valravik
         /// <summary>The effect frames a card shows in turn as the wave passes over it.</summary>
         private readonly int[] _effectFrames = new int[] { 0, 1, 2, 3 };
 
-        internal static UIGame42ResHelper gxq()
+        internal static UIGame42ResHelper GetInstance()
         {
             if (_instance == null)
             {
@@ -23,13 +23,13 @@ namespace Valravik
         }
 
         /// <summary>The talk bubble's sprite.</summary>
-        internal Sprite gxt()
+        internal Sprite GetTalkBubbleSprite()
         {
             return Resources.Load<Sprite>("Game42/TalkBubble");
         }
 
         /// <summary>The ids of the card effect's frames, in the order they play.</summary>
-        internal int[] gxu()
+        internal int[] GetEffectFrames()
         {
             return _effectFrames;
         }

@@ -13,13 +13,8 @@ namespace Valravik
         internal const int SUB_SITDOWN = 1;    // CS_SUBS_SITDOWN
         internal const int SUB_ROBOT = 2;      // CS_SUBS_ROBOT
 
-        internal static UIGame42Root gyu()
-        {
-            return GetInstance();
-        }
-
         /// <summary>Asks to sit down on the chair.</summary>
-        internal void hai(int type, int chair)
+        internal void RequestSitDown(int type, int chair)
         {
             CS_SUBS_SITDOWN req = new CS_SUBS_SITDOWN();
             req.type = type;
@@ -28,7 +23,7 @@ namespace Valravik
         }
 
         /// <summary>Asks to end the auto-play.</summary>
-        internal void hal()
+        internal void RequestCancelRobot()
         {
             CS_SUBS_ROBOT req = new CS_SUBS_ROBOT();
             req.isRobot = false;

@@ -19,7 +19,7 @@ namespace Valravik
         private float _time;
 
         /// <summary>Starts the animation from its first frame, or stops it on the frame it shows.</summary>
-        internal void cds(bool play)
+        internal void Play(bool play)
         {
             _playing = play;
             if (play)

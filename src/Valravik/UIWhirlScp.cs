@@ -5,7 +5,7 @@ namespace Valravik
     /// </summary>
     internal static class UIWhirlScp
     {
-        internal enum a
+        internal enum Direction
         {
             Horizontal,
             Vertical,

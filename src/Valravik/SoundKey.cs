@@ -1,10 +1,10 @@
 namespace Valravik
 {
     /// <summary>
-    /// The table's sound keys (Game42LocManager.hec). Each key's text in the text table is the
+    /// The table's sound keys (Game42LocManager.GetSoundPath). Each key's text in the text table is the
     /// sound's resource path.
     /// </summary>
-    internal enum br
+    internal enum SoundKey
     {
         CLICK,
         PLAYER_LAST5S,

@@ -3,28 +3,28 @@ using UnityEngine;
 /// <summary>
 /// Names of the common pages, and the head sprites.
 /// </summary>
-public static class mt
+public static class CommonUI
 {
     /// <summary>The page on top, or an empty string when no page is open.</summary>
-    public static string bas()
+    public static string TopPageName()
     {
         return GameCommon.TopPageName;
     }
 
     /// <summary>The common message box page.</summary>
-    public static string zr()
+    public static string MessageBoxPageName()
     {
         return "UIMessageBoxPage";
     }
 
     /// <summary>The common tips page.</summary>
-    public static string zv()
+    public static string TipsPageName()
     {
         return "UITipsPage";
     }
 
     /// <summary>The head sprite of an icon id.</summary>
-    public static Sprite bax(int iconId)
+    public static Sprite GetHeadSprite(int iconId)
     {
         return Resources.Load<Sprite>("Head/" + iconId);
     }

@@ -7,24 +7,24 @@ namespace Valravik
     /// <summary>
     /// Writes the table's numbers and texts.
     /// </summary>
-    internal static class oi
+    internal static class UIGame42TextHelper
     {
         /// <summary>How long a number takes to count from one value to the next, in seconds.</summary>
         private const float COUNT_DURATION = 0.5f;
 
         /// <summary>The server's milliseconds as seconds: 2300 gives 2.3.</summary>
-        internal static float heo(int ms)
+        internal static float MsToSeconds(int ms)
         {
             return ms / 1000f;
         }
 
         /// <summary>Writes the number, with thousands separators when asked: 1234567 gives "1,234,567".</summary>
-        internal static void hek(Text text, long value, bool separators, int fontSize)
+        internal static void SetNumber(Text text, long value, bool separators, int fontSize)
         {
-            hel(text, separators ? StringUtility.GetNumberString(value) : value.ToString(CultureInfo.InvariantCulture), fontSize);
+            SetText(text, separators ? StringUtility.GetNumberString(value) : value.ToString(CultureInfo.InvariantCulture), fontSize);
         }
 
-        internal static void hel(Text text, string value, int fontSize)
+        internal static void SetText(Text text, string value, int fontSize)
         {
             text.fontSize = fontSize;
             text.text = value;
@@ -34,13 +34,13 @@ namespace Valravik
         /// Counts the text from one number to the other over COUNT_DURATION seconds, in the text's
         /// own font size. The steps are whole numbers.
         /// </summary>
-        internal static Tweener hen(Text text, long from, long to, bool separators)
+        internal static Tweener CountNumber(Text text, long from, long to, bool separators)
         {
             float done = 0f;
             return DOTween.To(() => done, (float x) =>
             {
                 done = x;
-                hek(text, from + (long)System.Math.Round((to - from) * (double)x), separators, text.fontSize);
+                SetNumber(text, from + (long)System.Math.Round((to - from) * (double)x), separators, text.fontSize);
             }, 1f, COUNT_DURATION);
         }
     }

@@ -3,7 +3,7 @@ namespace Valravik
     /// <summary>
     /// A seat's action in the round (GAPLEProto.ChairStatus.playerAction).
     /// </summary>
-    public enum jp
+    public enum enTPBetState
     {
         enTPBetState_WAIT,
     }
