@@ -65,10 +65,10 @@ namespace Valravik {
 		[Header("Effect")]
 		[SerializeField]
 		private ParticleSystem m_HeadExplosion;
-		private global::DG.Tweening.Tweener _chipsTxtJumpTw;
-		private global::DG.Tweening.Tweener _passTw;
-		private global::DG.Tweening.Sequence _chipsWinTxtTwSeq;
-		private global::DG.Tweening.Sequence _winTipsTwSeq;
+		private Tweener _chipsTxtJumpTw;
+		private Tweener _passTw;
+		private Sequence _chipsWinTxtTwSeq;
+		private Sequence _winTipsTwSeq;
 		internal Action onHeadBtnClick;
 		internal Action onNoSeatBtnClick;
 		private Color _winTextWinCol = new Color(1f,0.75686276f,0.3529412f,1f);
@@ -81,7 +81,7 @@ namespace Valravik {
 		}
 		private void HandleNoSeatBtnClick ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onNoSeatBtnClick != null) {
 				onNoSeatBtnClick.Invoke ();
 				}
@@ -92,7 +92,7 @@ namespace Valravik {
 				if (_chipsTxtJumpTw != null) {
 					// Killed without completing, so its OnComplete does not run. The new tween
 					// starts from whatever value the text shows at this moment.
-					global::DG.Tweening.TweenExtensions.Kill (_chipsTxtJumpTw, false);
+					_chipsTxtJumpTw.Kill (false);
 					}
 				long current;
 				// The start value is read back from the displayed text with commas removed. If the
@@ -100,26 +100,26 @@ namespace Valravik {
 				long.TryParse (m_ChipsTxt.text.Replace (",", string.Empty), out current);
 				// When the tween finishes, the final value is written exactly, so the label ends
 				// on the target even if the tweened steps were rounded.
-				_chipsTxtJumpTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete (UIGame42TextHelper.CountNumber (m_ChipsTxt, current, chips, true), ( delegate () {
+				_chipsTxtJumpTw = UIGame42TextHelper.CountNumber (m_ChipsTxt, current, chips, true).OnComplete (delegate () {
 					this._chipsTxtJumpTw = null;
 					UIGame42TextHelper.SetNumber (this.m_ChipsTxt, chips, true, 22) ;
-					}));
+					});
 				}
 		}
 		internal void JumpChips (long chips, bool flag)
 		{
 			if (m_ChipsTxt != null) {
 				if (_chipsTxtJumpTw != null) {
-					global::DG.Tweening.TweenExtensions.Kill (_chipsTxtJumpTw, false);
+					_chipsTxtJumpTw.Kill (false);
 					}
 				long current;
 				// The start value is read back from the displayed text with commas removed. If it
 				// does not parse, the count starts from 0.
 				long.TryParse (m_ChipsTxt.text.Replace (",", string.Empty), out current);
-				_chipsTxtJumpTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete (UIGame42TextHelper.CountNumber (m_ChipsTxt, current, chips, true), ( delegate () {
+				_chipsTxtJumpTw = UIGame42TextHelper.CountNumber (m_ChipsTxt, current, chips, true).OnComplete (delegate () {
 					this._chipsTxtJumpTw = null;
 					UIGame42TextHelper.SetNumber (this.m_ChipsTxt, chips, true, 22) ;
-					}));
+					});
 				}
 		}
 		private void SetupButtons ()
@@ -259,15 +259,12 @@ namespace Valravik {
 				m_WinTipRoot.SetActive (visible);
 				if (visible) {
 					if (_winTipsTwSeq != null) {
-						global::DG.Tweening.TweenExtensions.Kill (_winTipsTwSeq, false);
+						_winTipsTwSeq.Kill (false);
 						}
-					Image tipImg;
-					tipImg = m_WinTipRoot.GetComponent<Image> ();
-					Color shownCol;
-					shownCol = tipImg.color;
+					Image tipImg = m_WinTipRoot.GetComponent<Image> ();
+					Color shownCol = tipImg.color;
 					shownCol.a = 1f;
-					Color hiddenCol;
-					hiddenCol = tipImg.color;
+					Color hiddenCol = tipImg.color;
 					hiddenCol.a = 0f;
 					tipImg.color = hiddenCol;
 					// The banner starts 66 units low and fully transparent. It rises to y=0 over
@@ -277,13 +274,12 @@ namespace Valravik {
 					// The root needs an Image and at least two children. Otherwise GetComponent or
 					// GetChild fails here.
 					firstRtf = m_WinTipRoot.transform.GetChild (0).transform as RectTransform;
-					RectTransform secondRtf;
-					secondRtf = m_WinTipRoot.transform.GetChild (1).transform as RectTransform;
+					RectTransform secondRtf = m_WinTipRoot.transform.GetChild (1).transform as RectTransform;
 					firstRtf.gameObject.SetActive (true);
 					secondRtf.gameObject.SetActive (true);
 					firstRtf.anchoredPosition = new Vector2 (-170f, 30f);
 					secondRtf.anchoredPosition = new Vector2 (170f, -33f);
-					_winTipsTwSeq = global::DG.Tweening.DOTween.Sequence ();
+					_winTipsTwSeq = DOTween.Sequence ();
 					// The two children start at 0.4s and swap sides (-170 to 170 and back) over
 					// 1.2s, ending at 1.6s. After a 0.5s hold, the sequence ends at about 2.1s.
 					_winTipsTwSeq.Append (tipImg.DOColor ( shownCol, 0.3f)).Insert (0f, tipImg.rectTransform.DOAnchorPosY (0f,
@@ -331,16 +327,16 @@ namespace Valravik {
 			// The previous sequence is killed without completing, so its clear step does not run
 			// and wipe the new text.
 			if (_chipsWinTxtTwSeq != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_chipsWinTxtTwSeq, false);
+				_chipsWinTxtTwSeq.Kill (false);
 				}
 			if (m_ChipsWinTxt != null) {
 				string text;
-				UnityEngine.Color baseCol;
-				UnityEngine.Color shownCol;
-				UnityEngine.Color hiddenCol;
+				Color baseCol;
+				Color shownCol;
+				Color hiddenCol;
 				// Zero counts as a win, so it gets a "+" and the win colour.
-				text = ( (( (win >= 0L) ? ("+") : (string.Empty) )) + (StringUtility.GetNumberString (win)) );
-				baseCol = ( (win >= 0L) ? (_winTextWinCol) : (_winTextLoseCol) );
+				text = (win >= 0L ? "+" : string.Empty) + StringUtility.GetNumberString (win);
+				baseCol = win >= 0L ? _winTextWinCol : _winTextLoseCol;
 				shownCol = baseCol;
 				shownCol.a = 1f;
 				hiddenCol = baseCol;
@@ -350,7 +346,7 @@ namespace Valravik {
 				// 0.25s, for 2.5s in all. Then the text is cleared.
 				m_ChipsWinTxt.rectTransform.anchoredPosition = new Vector2 (0f, -44f);
 				m_ChipsWinTxt.color = hiddenCol;
-				_chipsWinTxtTwSeq = global::DG.Tweening.DOTween.Sequence ();
+				_chipsWinTxtTwSeq = DOTween.Sequence ();
 				_chipsWinTxtTwSeq.Append ( m_ChipsWinTxt.DOColor ( shownCol, 0.25f)).Append ( m_ChipsWinTxt.rectTransform.DOAnchorPosY (44f, 1.5f,
 							false)).AppendInterval ( 0.50f).Append ( m_ChipsWinTxt.DOColor ( hiddenCol, 0.25f)).OnComplete (OnChipsWinTweenComplete);
 				}
@@ -374,19 +370,18 @@ namespace Valravik {
 		{
 			// Zero or negative values hide the countdown. This also keeps the division below from
 			// using a total of zero.
-			if ((remain <= 0f) || (total <= 0f)) {
+			if (remain <= 0f || total <= 0f) {
 				if (m_CountdownRootGo != null) {
 					m_CountdownRootGo.SetActive (false);
 					}
 				} else {
 				// Clamping keeps the fill amount at or below 1 when the server time exceeds the
 				// total.
-				remain = ((remain > total) ? (total) : (remain));
+				remain = remain > total ? total : remain;
 				if (m_CountdownRootGo != null) {
 					m_CountdownRootGo.SetActive (true);
 					}
-				float progress;
-				progress = (remain / total);
+				float progress = remain / total;
 				if (m_CountdownImg != null) {
 					m_CountdownImg.fillAmount = progress;
 					}
@@ -426,22 +421,22 @@ namespace Valravik {
 			if (m_PassRoot != null) {
 				// The scale is reset before each show, so a pulse killed mid-way does not leave
 				// the marker enlarged.
-				m_PassRoot.transform.localScale = (Vector3.one);
+				m_PassRoot.transform.localScale = Vector3.one;
 				m_PassRoot.SetActive (visible);
 				if (visible) {
 					if (_passTw != null) {
-						global::DG.Tweening.TweenExtensions.Kill (_passTw, false);
+						_passTw.Kill (false);
 						}
 					// Scales to 1.2 and back in two 0.2s yoyo loops, for 0.4s in all, ending at
 					// scale 1.
-					_passTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete ( global::DG.Tweening.TweenSettingsExtensions.SetLoops (m_PassRoot.transform.DOScale ( 1.2f, 0.2f), 2,
-								LoopType.Yoyo), OnPassTweenComplete);
+					_passTw = m_PassRoot.transform.DOScale ( 1.2f, 0.2f).SetLoops (2,
+								LoopType.Yoyo).OnComplete (OnPassTweenComplete);
 					}
 				}
 		}
 		private void OnHeadBtnClicked ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onHeadBtnClick != null) {
 				onHeadBtnClick.Invoke ();
 				}
@@ -460,7 +455,7 @@ namespace Valravik {
 		}
 		private void HandleHeadBtnClick ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onHeadBtnClick != null) {
 				onHeadBtnClick.Invoke ();
 				}
@@ -473,7 +468,7 @@ namespace Valravik {
 		}
 		private void OnNoSeatBtnClicked ()
 		{
-			LMMonoSingleton<global::SoundManager>.GetInstance().PlaySound(LMMonoSingleton<global::Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
+			LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<Game42LocManager>.GetInstance().GetSoundPath(SoundKey.CLICK));
 			if (onNoSeatBtnClick != null) {
 				onNoSeatBtnClick.Invoke ();
 				}
@@ -499,16 +494,16 @@ namespace Valravik {
 		internal void SetChipsWin (long win)
 		{
 			if (_chipsWinTxtTwSeq != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_chipsWinTxtTwSeq, false);
+				_chipsWinTxtTwSeq.Kill (false);
 				}
 			if (m_ChipsWinTxt != null) {
 				string text;
-				UnityEngine.Color baseCol;
-				UnityEngine.Color shownCol;
-				UnityEngine.Color hiddenCol;
+				Color baseCol;
+				Color shownCol;
+				Color hiddenCol;
 				// Zero counts as a win, so it gets a "+" and the win colour.
-				text = ( (( (win >= 0L) ? ("+") : (string.Empty) )) + (StringUtility.GetNumberString (win)) );
-				baseCol = ( (win >= 0L) ? (_winTextWinCol) : (_winTextLoseCol) );
+				text = (win >= 0L ? "+" : string.Empty) + StringUtility.GetNumberString (win);
+				baseCol = win >= 0L ? _winTextWinCol : _winTextLoseCol;
 				shownCol = baseCol;
 				shownCol.a = 1f;
 				hiddenCol = baseCol;
@@ -517,7 +512,7 @@ namespace Valravik {
 				// Runs 0.25 + 1.5 + 0.5 + 0.25 = 2.5s before the text is cleared.
 				m_ChipsWinTxt.rectTransform.anchoredPosition = new Vector2 (0f, -44f);
 				m_ChipsWinTxt.color = hiddenCol;
-				_chipsWinTxtTwSeq = global::DG.Tweening.DOTween.Sequence ();
+				_chipsWinTxtTwSeq = DOTween.Sequence ();
 				_chipsWinTxtTwSeq.Append ( m_ChipsWinTxt.DOColor ( shownCol, 0.25f)).Append ( m_ChipsWinTxt.rectTransform.DOAnchorPosY (44f, 1.5f,
 							false)).AppendInterval ( 0.50f).Append ( m_ChipsWinTxt.DOColor ( hiddenCol, 0.25f)).OnComplete (OnChipsWinTweenComplete);
 				}
@@ -528,15 +523,12 @@ namespace Valravik {
 				m_WinTipRoot.SetActive (visible);
 				if (visible) {
 					if (_winTipsTwSeq != null) {
-						global::DG.Tweening.TweenExtensions.Kill (_winTipsTwSeq, false);
+						_winTipsTwSeq.Kill (false);
 						}
-					Image tipImg;
-					tipImg = m_WinTipRoot.GetComponent<Image> ();
-					Color shownCol;
-					shownCol = tipImg.color;
+					Image tipImg = m_WinTipRoot.GetComponent<Image> ();
+					Color shownCol = tipImg.color;
 					shownCol.a = 1f;
-					Color hiddenCol;
-					hiddenCol = tipImg.color;
+					Color hiddenCol = tipImg.color;
 					hiddenCol.a = 0f;
 					tipImg.color = hiddenCol;
 					// The banner starts 66 units low and transparent, and rises to y=0 over 1.5s
@@ -545,13 +537,12 @@ namespace Valravik {
 					RectTransform firstRtf;
 					// The root needs an Image component and at least two children.
 					firstRtf = m_WinTipRoot.transform.GetChild (0).transform as RectTransform;
-					RectTransform secondRtf;
-					secondRtf = m_WinTipRoot.transform.GetChild (1).transform as RectTransform;
+					RectTransform secondRtf = m_WinTipRoot.transform.GetChild (1).transform as RectTransform;
 					firstRtf.gameObject.SetActive (true);
 					secondRtf.gameObject.SetActive (true);
 					firstRtf.anchoredPosition = new Vector2 (-170f, 30f);
 					secondRtf.anchoredPosition = new Vector2 (170f, -33f);
-					_winTipsTwSeq = global::DG.Tweening.DOTween.Sequence ();
+					_winTipsTwSeq = DOTween.Sequence ();
 					// Total length is 0.4 + 1.2 + 0.5 = 2.1s.
 					_winTipsTwSeq.Append ( tipImg.DOColor ( shownCol, 0.3f)).Insert (0f, tipImg.rectTransform.DOAnchorPosY (0f,
 								1.5f, false)).Insert ( 0.4f, firstRtf.DOAnchorPosX (170f, 1.2f,
@@ -595,18 +586,18 @@ namespace Valravik {
 			if (_chipsTxtJumpTw != null) {
 				// Killing with complete=true jumps the tween to its end and runs its OnComplete.
 				// That writes the final chip value, clears the win text, and nulls the fields.
-				global::DG.Tweening.TweenExtensions.Kill (_chipsTxtJumpTw, true);
+				_chipsTxtJumpTw.Kill (true);
 				}
 			if (_chipsWinTxtTwSeq != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_chipsWinTxtTwSeq, true);
+				_chipsWinTxtTwSeq.Kill (true);
 				}
 			if (_winTipsTwSeq != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_winTipsTwSeq, true);
+				_winTipsTwSeq.Kill (true);
 				}
 			if (_passTw != null) {
 				// The pass tween is killed without completing. The scale is reset to one on the
 				// next show anyway.
-				global::DG.Tweening.TweenExtensions.Kill (_passTw, false);
+				_passTw.Kill (false);
 				}
 			for (int i = 0; i < m_FlyChips.Length; i++) {
 				m_FlyChips [i].gameObject.SetActive (false);
@@ -658,33 +649,32 @@ namespace Valravik {
 		internal void ShowPass (bool visible)
 		{
 			if (m_PassRoot != null) {
-				m_PassRoot.transform.localScale = (Vector3.one);
+				m_PassRoot.transform.localScale = Vector3.one;
 				m_PassRoot.SetActive (visible);
 				if (visible) {
 					if (_passTw != null) {
-						global::DG.Tweening.TweenExtensions.Kill (_passTw, false);
+						_passTw.Kill (false);
 						}
 					// One pulse of 1 to 1.2 to 1 lasting 0.4s.
-					_passTw = global::DG.Tweening.TweenSettingsExtensions.OnComplete ( global::DG.Tweening.TweenSettingsExtensions.SetLoops (m_PassRoot.transform.DOScale ( 1.2f, 0.2f), 2,
-								LoopType.Yoyo), OnPassTweenComplete);
+					_passTw = m_PassRoot.transform.DOScale ( 1.2f, 0.2f).SetLoops (2,
+								LoopType.Yoyo).OnComplete (OnPassTweenComplete);
 					}
 				}
 		}
 		internal void UpdateCountdown (float remain, float total)
 		{
 			// Zero or negative values hide the countdown and avoid dividing by zero.
-			if ((remain <= 0f) || (total <= 0f)) {
+			if (remain <= 0f || total <= 0f) {
 				if (m_CountdownRootGo != null) {
 					m_CountdownRootGo.SetActive (false);
 					}
 				} else {
 				// Clamping keeps the fill amount at or below 1 when remain exceeds total.
-				remain = ((remain > total) ? (total) : (remain));
+				remain = remain > total ? total : remain;
 				if (m_CountdownRootGo != null) {
 					m_CountdownRootGo.SetActive (true);
 					}
-				float progress;
-				progress = (remain / total);
+				float progress = remain / total;
 				if (m_CountdownImg != null) {
 					m_CountdownImg.fillAmount = progress;
 					}
@@ -709,7 +699,7 @@ namespace Valravik {
 			if (m_ChipsRootRtf != null) {
 				// Your own seat hides the nickname and moves the chips up to y=-69. Other seats
 				// keep it at y=-92.
-				m_ChipsRootRtf.anchoredPosition = new Vector2 (6f, ((isMySeat) ? (-69f) : (-92f)));
+				m_ChipsRootRtf.anchoredPosition = new Vector2 (6f, isMySeat ? -69f : -92f);
 				}
 		}
 		internal void ShowWillLobby (bool visible)
@@ -723,16 +713,16 @@ namespace Valravik {
 			// Killing with complete=true jumps each tween to its end and runs its OnComplete, so
 			// the fields are nulled and the texts end in their final state.
 			if (_chipsTxtJumpTw != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_chipsTxtJumpTw, true);
+				_chipsTxtJumpTw.Kill (true);
 				}
 			if (_chipsWinTxtTwSeq != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_chipsWinTxtTwSeq, true);
+				_chipsWinTxtTwSeq.Kill (true);
 				}
 			if (_winTipsTwSeq != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_winTipsTwSeq, true);
+				_winTipsTwSeq.Kill (true);
 				}
 			if (_passTw != null) {
-				global::DG.Tweening.TweenExtensions.Kill (_passTw, false);
+				_passTw.Kill (false);
 				}
 			for (int i = 0; i < m_FlyChips.Length; i++) {
 				m_FlyChips [i].gameObject.SetActive (false);
@@ -755,7 +745,7 @@ namespace Valravik {
 				}
 			if (m_ChipsRootRtf != null) {
 				// With the nickname hidden, the chips sit at y=-69 instead of y=-92.
-				m_ChipsRootRtf.anchoredPosition = new Vector2 (6f, ((isMySeat) ? (-69f) : (-92f)));
+				m_ChipsRootRtf.anchoredPosition = new Vector2 (6f, isMySeat ? -69f : -92f);
 				}
 		}
 		internal void ShowWillStandup (bool visible)
