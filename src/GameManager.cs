@@ -23,7 +23,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 		LocManager.GetInstance ().Init ();
 		LoginManager.GetInstance ().Init ();
 		LobbyManager.GetInstance ().Init ();
-		CheckNoticeState ();
+		SelectGameList ();
     }
     public bool FirstLogin
     {
@@ -153,7 +153,7 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 	/// fixed order; the first exact match wins and its position selects the row of the paired GameLists
 	/// table. An unmatched id falls back to row 0 of Config_Gol.GameLists.
 	/// </summary>
-	void CheckNoticeState() {
+	void SelectGameList() {
 		string identifier = Application.identifier;
 		for (int i = 0; i < Config_Gaz.AppIds.Length; i++) {
 			if (Config_Gaz.AppIds [i].CompareTo (identifier) == 0) {
@@ -218,24 +218,24 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 		set { mAssetBundleData = value; }
 	}
 
-    internal bool IsInOBBList(string a)
+    internal bool IsInOBBList(string gameName)
     {
         string[] g_OBBList = G_OBBNameList;
 
-        bool b = false;
+        bool found = false;
         if (g_OBBList != null)
         {
             for (int i = 0; i < g_OBBList.Length; i++)
             {
                 // Equals throws on a null entry in the list.
-                if (g_OBBList[i].Equals(a))
+                if (g_OBBList[i].Equals(gameName))
                 {
-                    b = true;
+                    found = true;
                     break;
                 }
             }
         }
-        return b;
+        return found;
     }
 
 

@@ -498,7 +498,7 @@ public class UIGame6Root : MonoBehaviour
         if (msg.isReconnect)
         {
             ClientProto.FixRoomInfo roomInfo = msg.roomInfo;
-            Poker7Proto.PveRoomPoker7Info fixRoomPrivate = UnityEngine.JsonUtility.FromJson<Poker7Proto.PveRoomPoker7Info>(roomInfo.fixRoomPrivate);
+            Poker7Proto.PveRoomPoker7Info fixRoomPrivate = JsonUtility.FromJson<Poker7Proto.PveRoomPoker7Info>(roomInfo.fixRoomPrivate);
             if (fixRoomPrivate.gameStatus.logicSeq != 0 && fixRoomPrivate.gameStatus.logicSeq == LogicSeqId)
             {
                 return;
@@ -617,7 +617,7 @@ public class UIGame6Root : MonoBehaviour
         {
             Debug.LogError("fixRoomPrivate is null !!");
         }
-        Poker7Proto.PveRoomPoker7Info PoketData = UnityEngine.JsonUtility.FromJson<Poker7Proto.PveRoomPoker7Info>(fixRoomPrivate);
+        Poker7Proto.PveRoomPoker7Info PoketData = JsonUtility.FromJson<Poker7Proto.PveRoomPoker7Info>(fixRoomPrivate);
         BlindValue = PoketData.blind;
         RateValue = PoketData.coinToCash;
         CallInValue = PoketData.callInCoin;
@@ -659,7 +659,7 @@ public class UIGame6Root : MonoBehaviour
         mViewModeText.gameObject.SetActive(false);
         mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game6LocKey.KEY_GAME6_INFO_ROOM) + " " + RoomID;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
-        mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(UniqueId);
+        mUniqueIdText.text = UIGame6Config.GetPeriodeStr(UniqueId);
         // A null playerid means an empty seat. Any other id that differs from the local account
         // makes this client a watcher.
         if (CurPlayerInfo.playerid != null && CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
@@ -806,7 +806,7 @@ public class UIGame6Root : MonoBehaviour
         CurCard = CurPlayerInfo.holeCards;
         mRoomIdText.text = LMMonoSingleton<LocManager>.GetInstance().GetString(Game6LocKey.KEY_GAME6_INFO_ROOM) + " " + RoomID;
         mPlayerNameText.text = CurPlayerInfo.playerNickName;
-        mUniqueIdText.text = Game6.UIGame6Config.GetPeriodeStr(UniqueId);
+        mUniqueIdText.text = UIGame6Config.GetPeriodeStr(UniqueId);
         // This throws if playerid is null, so it relies on the game-start message always carrying
         // a seated player.
         if (CurPlayerInfo.playerid.CompareTo(LMMonoSingleton<LoginManager>.GetInstance().mAccountBaseInfo.id) == 0)
@@ -1023,7 +1023,7 @@ public class UIGame6Root : MonoBehaviour
     {
         if (recv.nowPlayer.jpWin > 0)
         {
-            UnityEngine.MonoBehaviour.print("jppy win");
+            print("jppy win");
             // A card type of 0 is treated as 1, so the enum index stays at 9 or below. The change
             // is written back into the message, so later steps see the adjusted type too.
             recv.cardType = recv.cardType == 0 ? 1 : recv.cardType;
@@ -1383,24 +1383,24 @@ public class UIGame6Root : MonoBehaviour
     {
         // Hides the page first so the page opens anew each time and shows the latest text.
         GameCommon.HideUI(UIGame6Config.S_GAME6_TIPSPAGE);
-        GameObject temp1 = GameCommon.OpenUI(UIGame6Config.S_GAME6_TIPSPAGE, false);
-        if (temp1 != null)
+        GameObject page = GameCommon.OpenUI(UIGame6Config.S_GAME6_TIPSPAGE, false);
+        if (page != null)
         {
-            Game6.UIGame6TipsPage vTemp2 = temp1.GetComponent<Game6.UIGame6TipsPage>();
-            if (vTemp2 != null)
+            UIGame6TipsPage tipsPage = page.GetComponent<UIGame6TipsPage>();
+            if (tipsPage != null)
             {
-                vTemp2.OpenTipsPage(info);
+                tipsPage.OpenTipsPage(info);
             }
         }
     }
     void CustomBox(enMessageBoxType type, string title, string content, MessageBoxCallback callback)
     {
-        GameObject temp1 = GameCommon.OpenUI(UIGame6Config.S_GAME6_TISHIPAGE, false);
-        // This throws if the page fails to open, because temp1 is not checked for null.
-        Game6.UIGame6TishiPage vTemp2 = temp1.GetComponent<Game6.UIGame6TishiPage>();
-        if (vTemp2 != null)
+        GameObject page = GameCommon.OpenUI(UIGame6Config.S_GAME6_TISHIPAGE, false);
+        // This throws if the page fails to open, because page is not checked for null.
+        UIGame6TishiPage tishiPage = page.GetComponent<UIGame6TishiPage>();
+        if (tishiPage != null)
         {
-            vTemp2.OpenMessageBox(type, title, content, callback);
+            tishiPage.OpenMessageBox(type, title, content, callback);
         }
     }
     void CallOutBoxCallback(enMessageBoxButton button)
@@ -1422,28 +1422,28 @@ public class UIGame6Root : MonoBehaviour
             ClientProto.CS_CMD_ROOM_BACKLOBBY roomBackLobbyMsgData = new ClientProto.CS_CMD_ROOM_BACKLOBBY();
             // Command 32 requests the return to the lobby. The wait page stays open until the
             // reply arrives.
-            roomBackLobbyMsgData.cmd = 32;
-            string json6 = UnityEngine.JsonUtility.ToJson(roomBackLobbyMsgData);
-            NetCommon.RoomBackLobbyMessageRequest(json6, false);
+            roomBackLobbyMsgData.cmd = GlogalGMCommand.CMD_ROOM_BACKLOBBY;
+            string json = JsonUtility.ToJson(roomBackLobbyMsgData);
+            NetCommon.RoomBackLobbyMessageRequest(json, false);
         }
     }
     void OnJappyWin(int CardType, int TipSCard, long Jappy)
     {
         mCardPoker.ShowWinImg();
         mSprotPoker.ShowWinImg();
-        UnityEngine.MonoBehaviour.print("jppy win");
+        print("jppy win");
         // As in EndWinAni, a card type of 0 is treated as 1 before the 10-minus mapping.
         CardType = CardType == 0 ? 1 : CardType;
         UIGame6Chips.enJoppyType enCardType = (UIGame6Chips.enJoppyType)(10 - CardType);
         UIGame6Chips.enJoppyType enTipSCard = (UIGame6Chips.enJoppyType)(10 - TipSCard);
         mGameChips.PlayJappyBonus(enCardType, enTipSCard, Jappy, () => { PlayMurinVoice(enTipSCard); });
     }
-    void OnFullWin(long TT)
+    void OnFullWin(long win)
     {
         LMMonoSingleton<SoundManager>.GetInstance().PlaySound(LMMonoSingleton<LocManager>.GetInstance().GetString(GameSoundEnum.SevenPoker_FUL_GOLD));
         mCardPoker.ShowFulWin();
         mSprotPoker.ShowFulWin();
-        mGameChips.SetFullWin(TT);
+        mGameChips.SetFullWin(win);
     }
     void ShadowWin(long val)
     {
