@@ -460,18 +460,17 @@ namespace Valravik
 
         internal void RemoveCard(int card)
         {
-            var _tmpvar = new { a = card };
             // The index is found before removal because the card views are addressed by display
             // position, not by card value. Only the first matching card is removed.
-            var _tmp = _cardDisplayLst.FindIndex(
+            var index = _cardDisplayLst.FindIndex(
                 (int b) =>
                 {
-                    return b == _tmpvar.a;
+                    return b == card;
                 }
                 );
-            if (_tmp != -1)
+            if (index != -1)
             {
-                _cardDisplayLst.Remove(_tmpvar.a);
+                _cardDisplayLst.Remove(card);
                 // holeCards is rebuilt from the display list, so it follows the on-screen order
                 // after a removal.
                 _data.holeCards = _cardDisplayLst.ToArray();
@@ -479,11 +478,11 @@ namespace Valravik
 
                 if (m_CardScpH != null)
                 {
-                    m_CardScpH.RemoveCardAt(_tmp);
+                    m_CardScpH.RemoveCardAt(index);
                 }
                 if (m_CardScpV != null)
                 {
-                    m_CardScpV.RemoveCardAt(_tmp);
+                    m_CardScpV.RemoveCardAt(index);
                 }
             }
         }
@@ -546,23 +545,22 @@ namespace Valravik
 
         internal UIGame42Card[] FindCardViews(int card)
         {
-            var _tmpvar = new { a = card };
             // Slot 0 is the horizontal view and slot 1 the vertical one. A slot is null when that
             // orientation is missing or the own seat does not hold the card.
             UIGame42Card[] _card = new UIGame42Card[2];
 
             // Other seats have no display list. Index 0 is used, and both orientations return the
             // single view from GetBackCard().
-            var _tmp = _isMySeat ? _cardDisplayLst.FindIndex(
+            var index = _isMySeat ? _cardDisplayLst.FindIndex(
                 (int b) =>
                 {
-                    return b == _tmpvar.a;
+                    return b == card;
                 }
             ) : 0;
 
             if (m_CardScpH != null)
             {
-                _card[0] = !_isMySeat ? m_CardScpH.GetBackCard() : (_tmp == -1) ? null : m_CardScpH.GetCardView(_tmp);
+                _card[0] = !_isMySeat ? m_CardScpH.GetBackCard() : (index == -1) ? null : m_CardScpH.GetCardView(index);
             }
             else
             {
@@ -571,7 +569,7 @@ namespace Valravik
 
             if (m_CardScpV != null)
             {
-                _card[1] = !_isMySeat ? m_CardScpV.GetBackCard() : (_tmp == -1) ? null : m_CardScpV.GetCardView(_tmp);
+                _card[1] = !_isMySeat ? m_CardScpV.GetBackCard() : (index == -1) ? null : m_CardScpV.GetCardView(index);
             }
             else
             {
@@ -1357,12 +1355,12 @@ namespace Valravik
             // first.
             yield return null;
 
-            var _tmp_it = UIGame42ResHelper.GetInstance().GetEffectFrames();
+            var frames = UIGame42ResHelper.GetInstance().GetEffectFrames();
             // Diagonal wave over the hand. Each step moves the window of effect frames one card to
             // the right. There are cards.Length + frame count steps, each 0.02 s apart. Example: 3
             // frames and 2 cards give 5 steps. At the step where num=2 and negative=0, card 0 gets
             // frame 2, card 1 frame 1 and card 2 frame 0.
-            for (int num = 0, negative = -_tmp_it.Length + 1; negative <= cards.Length; num++, negative++)
+            for (int num = 0, negative = -frames.Length + 1; negative <= cards.Length; num++, negative++)
             {
                 for (int i = negative; i <= num; i++)
                 {
@@ -1372,14 +1370,14 @@ namespace Valravik
                     {
                         // num - i is always in 0..frames-1, because i runs from num-(frames-1) up
                         // to num.
-                        var _tmpid = _tmp_it[num - i];
+                        var frame = frames[num - i];
                         if (m_CardScpH != null)
                         {
-                            m_CardScpH.SetEffectFrame(i, _tmpid);
+                            m_CardScpH.SetEffectFrame(i, frame);
                         }
                         if (m_CardScpV != null)
                         {
-                            m_CardScpV.SetEffectFrame(i, _tmpid);
+                            m_CardScpV.SetEffectFrame(i, frame);
                         }
                     }
                 }
