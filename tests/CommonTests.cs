@@ -16,7 +16,7 @@ public class CommonTests
 
     static string Last(string output) => output.Split('\n').Last();
 
-    // Job 1: the build's game list comes from the first id table holding the app id, row 0 of
+    // The build's game list comes from the first id table holding the app id, row 0 of
     // Config_Gol.GameLists when none does.
     [Theory]
     [InlineData("com.valravik.poker.live", "Game6,Game7")]
@@ -38,7 +38,7 @@ public class CommonTests
         Assert.False(manager.HasGame("game6"));
     }
 
-    // Job 2: a box notice shows the notice title and the text; its OK closes it.
+    // A box notice shows the notice title and the text; its OK closes it.
     [Fact]
     public void BoxNoticeShowsTitleAndTextAndOkClosesIt()
     {
@@ -54,7 +54,7 @@ public class CommonTests
         Assert.Equal("", GameCommon.TopPageName);
     }
 
-    // Job 2: a tip notice shows the tips page with the text, the prefix first.
+    // A tip notice shows the tips page with the text, the prefix first.
     [Fact]
     public void TipNoticeShowsTheTipsPage()
     {

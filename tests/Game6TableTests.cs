@@ -46,7 +46,7 @@ public class Game6TableTests
     static NetMessage Click(Host host, string path) => Sent(Tap(host, path));
 
     [Fact]
-    public void Job3_EnterTable_ShowsRoomPlayerAndFirstBettingRound()
+    public void EnterTable_ShowsRoomPlayerAndFirstBettingRound()
     {
         var host = Enter();
         var screen = Run(host, "show");
@@ -61,7 +61,7 @@ public class Game6TableTests
     }
 
     [Fact]
-    public void Job4_BetAndDeal()
+    public void BetAndDeal()
     {
         var host = Enter();
         var bet = Click(host, Bar + "mBetButton");
@@ -86,7 +86,7 @@ public class Game6TableTests
     }
 
     [Fact]
-    public void Job5_ResultThenGameOver()
+    public void ResultThenGameOver()
     {
         var host = Enter();
         Run(host, "recv 3 7 {'logicSeq':3,'nowPlayer':{'totalJetton':1200,'winJetton':200},'cardList':[1,2,3,4,5,6,7],'ShowKeyCard':[0,1],'cardType':7}");
@@ -105,7 +105,7 @@ public class Game6TableTests
     }
 
     [Fact]
-    public void Job6_CoinInOutRefreshAndFul()
+    public void CoinInOutRefreshAndFul()
     {
         var host = Enter();
         const string Dialog = "UIRoot/UIGame6ButChipsPage/";
@@ -145,7 +145,7 @@ public class Game6TableTests
     }
 
     [Fact]
-    public void Job7_OutOfStepMessageRevertsAndReconnectRebuilds()
+    public void OutOfStepMessageRevertsAndReconnectRebuilds()
     {
         var host = Enter();
         var revert = Sent(Run(host, "recv 3 15 {'logicSeq':7,'allPacketJetton':1}"));
@@ -157,7 +157,7 @@ public class Game6TableTests
     }
 
     [Fact]
-    public void Job8_LeaveTable()
+    public void LeaveTable()
     {
         var host = Enter();
         Tap(host, "mExitButton");
@@ -178,7 +178,7 @@ public class Game6TableTests
     }
 
     [Fact]
-    public void Job9_TableControls()
+    public void TableControls()
     {
         var host = Enter();
         Tap(host, "mSprotButton");
