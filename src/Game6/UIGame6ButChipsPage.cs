@@ -33,7 +33,7 @@ namespace Game6
         private int mCurChips;
         private int mCurMultipe;
         
-        private int bili, oneCashCoin, beishu;
+        private int ratio, oneCashCoin, beishu;
         private long mAllChips, AllValue;
         
         /// <summary>
@@ -41,7 +41,7 @@ namespace Game6
         /// </summary>
         public void OpenBuyChipPage(int coinCount, int oneCoinCash, long allCash, int type)
         {
-            bili = coinCount;
+            ratio = coinCount;
             oneCashCoin = oneCoinCash;
 
             // Any type other than CoinIn or CoinOut becomes Default. It gets the coin-in title and
@@ -120,12 +120,12 @@ namespace Game6
                     {
                         // Both operands are integers, so the division already truncates before
                         // FloorToInt sees it.
-                        int a = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe)) * oneCashCoin;
-                        if(a > 0)
+                        int amount = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe)) * oneCashCoin;
+                        if(amount > 0)
                         {
-                            int b = a * mCurMultipe;
-                            mCurChips += a;
-                            mAllChips -= b;
+                            int cost = amount * mCurMultipe;
+                            mCurChips += amount;
+                            mAllChips -= cost;
                         }
                     }
                 }
@@ -140,12 +140,12 @@ namespace Game6
                         mAllChips -= add * mCurMultipe;
                     }else
                     {
-                        int a = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe)) * oneCashCoin;
-                        if (a > 0)
+                        int amount = Mathf.FloorToInt(mAllChips / (oneCashCoin * mCurMultipe)) * oneCashCoin;
+                        if (amount > 0)
                         {
-                            int b = a * mCurMultipe;
-                            mCurChips += b;
-                            mAllChips -= b;
+                            int cost = amount * mCurMultipe;
+                            mCurChips += cost;
+                            mAllChips -= cost;
                         }
                     }
                 }
@@ -159,11 +159,11 @@ namespace Game6
             SetCashText(mAllChips);
         }
 
-        private void SetCashText(long a)
+        private void SetCashText(long cash)
         {
             // The label prefix is whichever label OpenBuyChipPage chose for the mode, so the shown
             // balance always carries that label.
-            mCashText.text = countText + StringUtility.GetNumberString(a);
+            mCashText.text = countText + StringUtility.GetNumberString(cash);
         }
 
         private void HandleConfirmEvent()
