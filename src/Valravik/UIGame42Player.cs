@@ -357,29 +357,29 @@ namespace Valravik
         {
             // The own seat flies the real card at this index. Other seats use the one view from
             // GetBackCard() because their faces are hidden.
-            var _icardtmp = this._isMySeat ? card.GetCardView(index) : card.GetBackCard();
-            if (_icardtmp == null)
+            var cardView = this._isMySeat ? card.GetCardView(index) : card.GetBackCard();
+            if (cardView == null)
                 return;
             // The card is briefly parented to the target to put it exactly on the target's
             // position, rotation and unit scale. It is then moved back under its own parent. The
             // start pose is kept in world space, so the local tweens below fly it from the target
             // into its slot.
-            var _cardParent = _icardtmp.transform.parent;
-            _icardtmp.transform.SetParent(targetPos);
-            _icardtmp.transform.localPosition = Vector3.zero;
-            _icardtmp.transform.localRotation = Quaternion.identity;
-            _icardtmp.transform.localScale = Vector3.one;
-            _icardtmp.transform.SetParent(_cardParent);
-            _icardtmp.gameObject.SetActive(true);
+            var _cardParent = cardView.transform.parent;
+            cardView.transform.SetParent(targetPos);
+            cardView.transform.localPosition = Vector3.zero;
+            cardView.transform.localRotation = Quaternion.identity;
+            cardView.transform.localScale = Vector3.one;
+            cardView.transform.SetParent(_cardParent);
+            cardView.gameObject.SetActive(true);
             // Starts at 0.6 of the parent's x scale, so the card is small when it leaves the
             // target. Example: parent scale 1.2 gives a local scale of 0.5, which then tweens back
             // to 1.
-            _icardtmp.transform.localScale = Vector3.one * 0.6f / _icardtmp.transform.parent.localScale.x;
-            _flycardTwLst.Add(_icardtmp.transform.DOLocalMove(Vector3.zero, 0.12f));
-            _flycardTwLst.Add(_icardtmp.transform.DORotate(Vector3.zero, 0.12f));
+            cardView.transform.localScale = Vector3.one * 0.6f / cardView.transform.parent.localScale.x;
+            _flycardTwLst.Add(cardView.transform.DOLocalMove(Vector3.zero, 0.12f));
+            _flycardTwLst.Add(cardView.transform.DORotate(Vector3.zero, 0.12f));
             // Only the scale tween reports completion. All three tweens last 0.12 s, so they end
             // together. The count becomes index + 1 because index is zero-based.
-            _flycardTwLst.Add(_icardtmp.transform.DOScale(Vector3.one, 0.12f).OnComplete(() =>
+            _flycardTwLst.Add(cardView.transform.DOScale(Vector3.one, 0.12f).OnComplete(() =>
             {
                 card.SettleAll();
                 card.ShowDealtCards(index + 1);

@@ -86,7 +86,7 @@ namespace Valravik {
 				onNoSeatBtnClick.Invoke ();
 				}
 		}
-		internal void AnimateChips (long chips, bool flag)
+		internal void AnimateChips (long chips, bool animate)
 		{
 			if (m_ChipsTxt != null) {
 				if (_chipsTxtJumpTw != null) {
@@ -106,7 +106,7 @@ namespace Valravik {
 					});
 				}
 		}
-		internal void JumpChips (long chips, bool flag)
+		internal void JumpChips (long chips, bool animate)
 		{
 			if (m_ChipsTxt != null) {
 				if (_chipsTxtJumpTw != null) {
