@@ -76,15 +76,15 @@ public partial class GameManager : LMMonoSingleton<GameManager>
 
 	public static void ShowMessage(string message , enMsgBox_Type type , string prefix = "")
 	{
-		// Calls GameCommon.HideUI when CommonUI.TopPageName matches the target page, before the page is shown again.
+		// Calls GameCommon.HideUI when GameCommon.TopPageName matches the target page, before the page is shown again.
 		switch (type) {
 		case enMsgBox_Type.enType_Box:
-			if (CommonUI.TopPageName ().CompareTo (CommonUI.MessageBoxPageName ()) == 0) {
+			if (GameCommon.TopPageName.CompareTo (CommonUI.MessageBoxPageName ()) == 0) {
 				GameCommon.HideUI (CommonUI.MessageBoxPageName ());
 			}	
 			break;
 		case enMsgBox_Type.enType_Tip:
-			if (CommonUI.TopPageName ().CompareTo (CommonUI.TipsPageName ()) == 0) {
+			if (GameCommon.TopPageName.CompareTo (CommonUI.TipsPageName ()) == 0) {
 				GameCommon.HideUI (CommonUI.TipsPageName ());
 			}	
 			break;

@@ -5,12 +5,6 @@ using UnityEngine;
 /// </summary>
 public static class CommonUI
 {
-    /// <summary>The page on top, or an empty string when no page is open.</summary>
-    public static string TopPageName()
-    {
-        return GameCommon.TopPageName;
-    }
-
     /// <summary>The common message box page.</summary>
     public static string MessageBoxPageName()
     {
